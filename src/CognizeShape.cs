@@ -1,0 +1,145 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Shows the "Shapes" Resources folder six prefabs at a time, loaded on Start.
+/// </summary>
+public class CognizeShape : MonoBehaviour
+{
+    [HideInInspector]
+    public UnityEngine.Object[] Items;
+
+    internal int carIndex;
+    public Transform[] spawnTransform;
+    [HideInInspector]
+    public GameObject[] CurrentItems = new GameObject[6];
+
+    void Start()
+    {
+        LoadItems();
+    }
+
+    public void positiveCarIndex()
+    {
+
+        if (UICognizeInfo.Instance().UISinglePanel.activeSelf)
+        {
+            UICognizeInfo.Instance().StopSpeak();
+        }
+        for (int i = 0; i < CurrentItems.Length; i++)
+        {
+            if (CurrentItems[i])
+            {
+                Destroy(CurrentItems[i]);
+            }
+        }
+
+        // Advances one index per slot with wraparound. With 8 shapes after 0–5, next shows 6, 7,
+        // 0, 1, 2, 3.
+        for (int i = 0; i < 6; i++)
+        {
+            if (carIndex < Items.Length - 1)
+            {
+                carIndex++;
+            }
+            else
+            {
+                carIndex = 0;
+            }
+            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+        }
+    }
+
+
+
+    public void negativeCarIndex()
+    {
+        if (UICognizeInfo.Instance().UISinglePanel.activeSelf)
+        {
+            UICognizeInfo.Instance().StopSpeak();
+        }
+        for (int i = 0; i < CurrentItems.Length; i++)
+        {
+            if (CurrentItems[i])
+            {
+                Destroy(CurrentItems[i]);
+            }
+        }
+
+        // Steps backward with wraparound. From index 5 with 8 shapes it shows 4, 3, 2, 1, 0, 7.
+        for (int i = 0; i < 6; i++)
+        {
+            if (carIndex > 0)
+            {
+                carIndex--;
+            }
+            else
+            {
+                carIndex = Items.Length - 1;
+            }
+            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+        }
+    }
+
+
+
+
+
+    public void LoadItems()
+    {
+       
+        Items = null;
+        Resources.UnloadUnusedAssets();
+        Items = (UnityEngine.Object[])Resources.LoadAll("Shapes", typeof(GameObject));
+        SpawnCar();
+
+    }
+
+
+    void SpawnCar()
+    {
+        for (int i = 0; i < CurrentItems.Length; i++)
+        {
+            if (CurrentItems[i])
+            {
+                Destroy(CurrentItems[i]);
+            }
+        }
+
+        carIndex = 0;
+        for (int i = 0; i < 6; i++)
+        {
+            // Fewer than six shapes fills only the first slots.
+            if (i >= Items.Length)
+            {
+                break;
+            }
+            carIndex = i;
+            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+        }
+
+    }
+
+    public void BackToSelect()
+    {
+        if (UICognizeInfo.Instance().UISinglePanel.activeSelf)
+        {
+            UICognizeInfo.Instance().StopSpeak();
+        }
+        for (int i = 0; i < CurrentItems.Length; i++)
+        {
+            if (CurrentItems[i])
+            {
+                Destroy(CurrentItems[i]);
+            }
+        }
+
+        // Releasing the array lets UnloadUnusedAssets free the loaded prefabs.
+        Items = null;
+        Resources.UnloadUnusedAssets();
+
+
+        
+    }
+
+}

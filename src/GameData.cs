@@ -1,0 +1,24 @@
+using System;
+using LitJson;
+using System.Collections.Generic;
+
+/// <summary>
+/// A category groups levels under one name, description and icon.
+/// </summary>
+[Serializable]
+public class CategoryInfo
+{
+    public string name;
+    public string description;
+    public UnityEngine.Sprite icon;
+    public List<LevelInfo> levelInfos;
+}
+
+[Serializable]
+public class LevelInfo
+{
+    /// <summary>
+    /// The words that make up one level.
+    /// </summary>
+    public string[] words;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class PLayerEffectReaction : PlayerReaction {
+    public PLayerEffectReaction()
+    {
+    }
+    protected override void SpecificInit()
+    {
+        base.SpecificInit();
+
+    }
+    protected override void ImmediateReaction(MonoBehaviour monoBehaviour)
+    {
+        
+        // Finds the first active FadeIn in the scene on every reaction; throws if none exists.
+        // Starts fade-in with argument 2.
+        FindObjectOfType<FadeIn>().StartFadeIn(2);
+
+    }
+}

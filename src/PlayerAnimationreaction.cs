@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class PlayerAnimationreaction : PlayerReaction {
+
+	public PlayerAnimationreaction()
+    {
+    }
+
+    protected override void SpecificInit()
+    {
+        base.SpecificInit();
+
+    }
+
+    /// <summary>
+    /// Deliberately empty; reacting has no effect yet.
+    /// </summary>
+    protected override void ImmediateReaction(MonoBehaviour monoBehaviour)
+    {
+        
+    }
+}
