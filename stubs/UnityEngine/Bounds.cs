@@ -1,0 +1,15 @@
+// Stand-in for Unity's engine (UnityEngine.Bounds): plain axis-aligned box value.
+namespace UnityEngine
+{
+    public struct Bounds
+    {
+        public Vector3 center;
+        public Vector3 size;
+
+        public Bounds(Vector3 center, Vector3 size)
+        {
+            this.center = center;
+            this.size = size;
+        }
+    }
+}
