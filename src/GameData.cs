@@ -22,3 +22,12 @@ public class LevelInfo
     /// </summary>
     public string[] words;
 }
+
+/// <summary>
+/// The sound and music settings; SettingManager restores them from PlayerPrefs.
+/// </summary>
+public static class GameData
+{
+    public static bool Sound_state = true;
+    public static bool Music_state = true;
+}
