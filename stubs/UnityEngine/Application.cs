@@ -22,5 +22,11 @@ namespace UnityEngine
         }
 
         public static int targetFrameRate { get; set; }
+
+        // No browser here: the URL is kept for the host.
+        public static void OpenURL(string url)
+        {
+            EngineHost.OpenedURL = url;
+        }
     }
 }

@@ -13,6 +13,9 @@ namespace UnityEngine
         private static readonly List<Action> frameHooks = new List<Action>();
         private static readonly List<Action> resetHooks = new List<Action>();
 
+        /// <summary>The last URL Application.OpenURL was asked to open (null after Reset).</summary>
+        public static string OpenedURL { get; internal set; }
+
         /// <summary>What Application.productName reports ("" after Reset).</summary>
         public static string ProductName { get; set; } = "";
 
@@ -108,6 +111,7 @@ namespace UnityEngine
             Random.Reseed(0);
             ProductName = "";
             Identifier = "";
+            OpenedURL = null;
             foreach (Action hook in resetHooks.ToArray())
             {
                 hook();
