@@ -32,7 +32,7 @@ public class DragonControl : MonoBehaviour {
 		// This point is reached only after GameOver hands the body back to physics and it falls
 		// off screen.
 		if (transform.localPosition.y < -10f) {
-			Camera.main.gameObject.GetComponent<CameraShake> ().Shake ();
+			Camera.main.gameObject.GetComponent<CameraController> ().Shake ();
 			Destroy (gameObject);
 		}
 	}

@@ -255,7 +255,7 @@ public class GameBreakManager : MonoBehaviour
 					// so one closing runs GameEnd once.
 					GoogleMobileAd.OnInterstitialClosed += ShowAdsCall;
 
-					MobileAdsManager.main.ShowInterstitialAds ("sds");
+					MobileAdsManager.main.ShowInterstitialAds (string.Empty);
 				}
 				else
 				{
