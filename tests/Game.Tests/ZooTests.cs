@@ -1,4 +1,6 @@
+using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class ZooTests : EngineTest
@@ -60,5 +62,80 @@ public class ZooTests : EngineTest
 
         Assert.True(walked);
         Assert.NotEqual(start, pet.transform.position);
+    }
+
+    [Fact]
+    public void ATappedAnimalIsPhotographedSavedSharedAndWalksAgainAfterClosing()
+    {
+        PlayerPrefs.SetInt("AnimalHasShown1", 1);
+        ZooAnimalController zoo = Add<ZooAnimalController>("ZooController");
+        zoo.MenuPanel = new GameObject("MenuPanel");
+        zoo.ScreenShotPanel = new GameObject("ScreenShotPanel");
+        zoo.PhotoPanel = new GameObject("PhotoPanel");
+        zoo.ScreenShotPanel.SetActive(false);
+        zoo.PhotoPanel.SetActive(false);
+        zoo.TextureShot = Add<UITexture>("TextureShot");
+        zoo.CoinLabel = Add<UILabel>("CoinLabel");
+        zoo.CameraMove = Add<Camera>("Main Camera").transform;
+        zoo.CameraDefault = new GameObject("CameraDefault").transform;
+        zoo.customName = "ZooTest";
+        zoo.includeDate = false;
+
+        GameObject lion = new GameObject("Lion");
+        lion.AddComponent<CharacterController>();
+        lion.AddComponent<Animator>();
+        AnimalAIControl ai = lion.AddComponent<AnimalAIControl>();
+        ai.P_Cat = lion;
+        ai.MoveArea = new GameObject("MoveArea");
+        ai.MoveArea.transform.localScale = new Vector3(4, 1, 4);
+        ai.MoveTarget = new GameObject("MoveTarget");
+        ai.speed = 2f;
+        lion.SetActive(false);
+        GameObject cameraSet = new GameObject("LionCameraSet");
+        cameraSet.transform.position = new Vector3(3, 2, -4);
+        cameraSet.transform.rotation = Quaternion.Euler(0, 30, 0);
+        EventTrigger.Entry tap = new EventTrigger.Entry();
+        tap.callback.AddListener(data => zoo.ClickAnimalBegin(lion));
+        tap.callback.AddListener(data => zoo.ClickAnimalEnd(cameraSet));
+        lion.AddComponent<EventTrigger>().triggers.Add(tap);
+        GameObject bear = new GameObject("Bear");
+        bear.SetActive(false);
+        zoo.AnimalList = new[] { bear, lion };
+
+        EngineHost.Frame();
+        Assert.True(lion.activeSelf);
+        Assert.False(bear.activeSelf);
+
+        EngineHost.Click(lion);
+        Assert.False(ai.enabled);
+        EngineHost.Run(2.1f);
+        Assert.Equal(cameraSet.transform.position, zoo.CameraMove.position);
+        Assert.False(zoo.MenuPanel.activeSelf);
+        Assert.True(zoo.ScreenShotPanel.activeSelf);
+
+        zoo.TakeScreenShot();
+        EngineHost.Frame();
+        Assert.False(zoo.ScreenShotPanel.activeSelf);
+        Assert.True(zoo.PhotoPanel.activeSelf);
+        byte[] png = ((Texture2D)zoo.TextureShot.mainTexture).EncodeToPNG();
+        // 82.5% x 37.5% of the 1280 x 720 screen.
+        Assert.Equal(new byte[] { 0, 0, 4, 32, 0, 0, 1, 14 }, png[16..24]);
+
+        zoo.SaveScreenShot();
+        string file = ScreenShotPath.persistentDataPath + "ZooTest_CameraName.png";
+        Assert.Equal(png, File.ReadAllBytes(file));
+        File.Delete(file);
+
+        zoo.ShareTexture();
+        Assert.Same(zoo.TextureShot.mainTexture, UM_ShareUtility.Shared[0].Texture);
+
+        zoo.ClosePhoto();
+        Assert.True(zoo.MenuPanel.activeSelf);
+        EngineHost.Run(2.1f);
+        Assert.Equal(Vector3.zero, zoo.CameraMove.position);
+        Assert.True(ai.enabled);
+        Vector3 before = lion.transform.position;
+        EngineHost.Run(10f);
+        Assert.NotEqual(before, lion.transform.position);
     }
 }

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// A button bound to one furniture piece; tapping it runs the piece's reaction, which opens the
+/// info panel.
+/// </summary>
+public class UIFurnitureButton : MonoBehaviour
+{
+    private ReplacFurnitureReaction furniturereaction;
+
+    public void InitFurnitureButton(ReplacFurnitureReaction reaction)
+    {
+        furniturereaction = reaction;
+    }
+
+    void OnMouseDown()
+    {
+        furniturereaction.React(this);
+    }
+}
