@@ -24,6 +24,7 @@ public class ReplacFurnitureReaction : Reaction
 			furnituredatas[i].Init();
 		}
 		ShowSelecttagObj();
+		InitFurnitureButton();
 	}
 	//装修
 	//初始化装修桌子上按钮

@@ -3,19 +3,20 @@ using Xunit;
 
 public class FurnitureTests : EngineTest
 {
-    // A table with three materials; the inspector flags the last one. Its button is bound to it
-    // and the reaction is initialised, as the scene does at start.
+    // A table with three materials; the inspector flags the last one. The reaction is initialised,
+    // as the scene does at start, and makes the table's button from the source button.
     static ReplacFurnitureReaction Table(Material[] materials, out GameObject table)
     {
         table = new GameObject("Table");
         table.AddComponent<MeshRenderer>();
-        ReplacFurnitureReaction reaction = new ReplacFurnitureReaction { replacefurnitureparent = table };
+        UIFurnitureButton source = Add<UIFurnitureButton>("ButtonSource");
+        source.transform.parent = new GameObject("Buttons").transform;
+        ReplacFurnitureReaction reaction = new ReplacFurnitureReaction { replacefurnitureparent = table, uifurniturebutton_source = source };
         reaction.furnituredatas = new FurnitureData[materials.Length];
         for (int i = 0; i < materials.Length; i++)
         {
             reaction.furnituredatas[i] = new FurnitureData { furniture_name = "Table" + i, furniture_material = materials[i], furniture_is_slelect = i == materials.Length - 1 };
         }
-        table.AddComponent<UIFurnitureButton>().InitFurnitureButton(reaction);
         reaction.Init();
         return reaction;
     }
@@ -41,7 +42,7 @@ public class FurnitureTests : EngineTest
         ReplacFurnitureReaction reaction = Table(materials, out GameObject table);
         Assert.Same(materials[2], table.GetComponent<MeshRenderer>().material);
 
-        EngineHost.Click(table);
+        EngineHost.Click(GameObject.Find("ButtonSource(Clone)"));
         Assert.True(info.infopanel.activeSelf);
         Assert.Same(materials[1].mainTexture, info.choices[1].mainTexture);
         Assert.False(info.choices[3].gameObject.activeSelf);
