@@ -238,7 +238,8 @@ public class BubbleShooterTests : EngineTest
         manager.StartFire();
         EngineHost.Run(2f);
 
-        // Straight up, the shot stops under the centre and the level turns a third of the shot's slant.
+        // Straight up, the shot stops under the centre; the level turns clockwise toward a third of the
+        // shot's slant (3.62°) and stops once Quaternion == holds (within 0.16°).
         Assert.Same(shot, manager._grid.Get(12, 5));
         Assert.Same(level.transform, shot.transform.parent);
         Assert.Equal(turns, Mathf.Abs(level.transform.rotation.eulerAngles.z - 356.54f) < 0.05f);
