@@ -578,6 +578,7 @@ public class AIGLMicController : MonoBehaviour
 
     public void SetAudioSourcePitch(float pitch)
     {
+        AudioSouceSet.pitch = pitch;
     }
     public void SetAudioSourceVolume(float volume)
     {
@@ -598,7 +599,7 @@ public class AIGLMicController : MonoBehaviour
         _Status = StatusEnum.NONE;
     }
 
-    public bool isRepeat()
+    public virtual bool isRepeat()
     {
         // True when there is no AI, or when the listener is in Repeat status.
         if(!hasAI || (hasAI && playerLCon.currentStatus == PlayerListenStatus.Repeat))

@@ -543,6 +543,7 @@ public class RepeatStateMachine : MonoBehaviour {
     /// <param name="pitch"></param>
 	public void SetAudioSourcePitch(float pitch)
 	{
+        AudioSouceSet.pitch = pitch;
 	}
 
     /// <summary>
