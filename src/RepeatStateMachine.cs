@@ -117,7 +117,7 @@ public class RepeatStateMachine : MonoBehaviour {
         get{return state.currentState;}
         set
         {
-            if(state.currentState == value) return;
+            if(Equals(state.currentState, value)) return;
             
             ChangingState();
             state.currentState = value;

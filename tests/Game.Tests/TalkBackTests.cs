@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J3: the pet repeats what the child says (AIGLIptController with AIGLMicController, and RepeatStateMachine).</summary>
+public class TalkBackTests : EngineTest
+{
+    private static float[] Loud(int count)
+    {
+        return Enumerable.Repeat(0.5f, count).ToArray();
+    }
+
+    private static void Note(List<string> steps, string step)
+    {
+        if (steps.Count == 0 || steps[steps.Count - 1] != step)
+        {
+            steps.Add(step);
+        }
+    }
+
+    [Fact]
+    public void ThePetListensRecordsPlaysBackAndStopsForTheDance()
+    {
+        using PetScene pet = new PetScene(hasAI: false);
+        SoundControl dance = Add<SoundControl>("Dance");
+        dance.targetName = "Player";
+        dance.koreographer = new AudioSource[0];
+        List<string> steps = new List<string>();
+        for (int i = 0; i < 120; i++)
+        {
+            if (i == 15)
+            {
+                EngineHost.AddMicrophoneSamples(Loud(3000));
+            }
+            EngineHost.Frame();
+            Note(steps, pet.mic._Status + " " + pet.animator.GetBool("Listen") + " " + pet.animator.GetBool("Talk"));
+        }
+
+        Assert.Equal(new[] { "LISTEN False False", "RECORD True False", "PLAY False True", "LISTEN False False" }, steps);
+
+        dance.IsDance = true;
+        EngineHost.Frame();
+        Assert.Equal(AIGLMicController.StatusEnum.NONE, pet.mic._Status);
+        Assert.False(Microphone.IsRecording(null));
+        dance.IsDance = false;
+        EngineHost.Frame();
+        Assert.Equal(AIGLMicController.StatusEnum.LISTEN, pet.mic._Status);
+    }
+
+    [Fact]
+    public void TheRepeatStateMachineGoesThroughListenAndSpeakAndHoldsStillForTheDance()
+    {
+        GameObject pet = new GameObject("Player");
+        Animator animator = pet.AddComponent<Animator>();
+        pet.AddComponent<PlayerAniController>();
+        AudioSource source = pet.AddComponent<AudioSource>();
+        RepeatStateMachine machine = pet.AddComponent<RepeatStateMachine>();
+        EngineHost.Frame();
+        // As UIDance.HideDance does.
+        machine.currentState = RepeatStateMachine.AnimalsStates.Idle;
+        List<string> steps = new List<string>();
+        for (int i = 0; i < 120; i++)
+        {
+            if (i == 15)
+            {
+                EngineHost.AddMicrophoneSamples(Loud(3000));
+            }
+            EngineHost.Frame();
+            Note(steps, machine.currentState + " " + animator.GetBool("Listen") + " " + animator.GetBool("Talk"));
+        }
+
+        Assert.Equal(new[] { "Idle False False", "Listen True False", "Speak False True", "Idle False False" }, steps);
+
+        // UIDance.ShowDance, then the pet is put away: the second Stop is ignored.
+        machine.currentState = RepeatStateMachine.AnimalsStates.Stop;
+        AudioClip clip = source.clip;
+        pet.SetActive(false);
+        Assert.Same(clip, source.clip);
+        Assert.Equal(RepeatStateMachine.AnimalsStates.Idle, machine.lastState);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ARecordingThatWrapsPastTheClipEndIsUnrolledForPlayback(bool stateMachine)
+    {
+        using PetScene pet = stateMachine ? null : new PetScene(hasAI: false);
+        AudioSource source;
+        if (stateMachine)
+        {
+            source = Add<AudioSource>("Player");
+            RepeatStateMachine machine = source.gameObject.AddComponent<RepeatStateMachine>();
+            machine._Mic_Max_Rec_Sec = 3;
+            EngineHost.Frame();
+            machine.currentState = RepeatStateMachine.AnimalsStates.Idle;
+        }
+        else
+        {
+            source = pet.mic.GetComponent<AudioSource>();
+            pet.mic._Mic_Max_Rec_Sec = 3;
+        }
+        // The 3 s clip holds 30000 samples; the voice starts 3000 before its end and goes on past it.
+        while (Microphone.GetPosition(null) < 27000)
+        {
+            EngineHost.Frame();
+        }
+        float[] voice = new float[6000];
+        for (int i = 0; i < voice.Length; i++)
+        {
+            voice[i] = 0.2f + 0.5f * i / voice.Length;
+        }
+        EngineHost.AddMicrophoneSamples(voice);
+        for (int i = 0; i < 150 && !source.isPlaying; i++)
+        {
+            EngineHost.Frame();
+        }
+
+        float[] played = new float[source.clip.samples];
+        source.clip.GetData(played, 0);
+        int start = Array.FindIndex(played, v => v >= 0.2f);
+        // Half a second (5000 samples) before the frame that heard the voice, in the order it was recorded.
+        Assert.InRange(start, 4600, 5000);
+        Assert.Equal(voice, played.Skip(start).Take(voice.Length));
+    }
+}
