@@ -117,7 +117,7 @@ public class RepeatStateMachine : MonoBehaviour {
         get{return state.currentState;}
         set
         {
-            if(state.currentState == value) return;
+            if(Equals(state.currentState, value)) return;
             
             ChangingState();
             state.currentState = value;
@@ -543,6 +543,7 @@ public class RepeatStateMachine : MonoBehaviour {
     /// <param name="pitch"></param>
 	public void SetAudioSourcePitch(float pitch)
 	{
+        AudioSouceSet.pitch = pitch;
 	}
 
     /// <summary>
