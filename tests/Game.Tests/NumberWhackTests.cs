@@ -1,8 +1,52 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class NumberWhackTests : EngineTest
 {
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void ATapOnAMoleThatIsUpSpeaksItsNumberHammersItAndScores(bool up)
+    {
+        GameObject cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        CameraController shaker = cam.AddComponent<CameraController>();
+        HummerController hammer = Add<AudioSource>("Hammer").gameObject.AddComponent<HummerController>();
+        hammer.particle = new GameObject("Hit");
+        EngineHost.RegisterPrefab("Hit", hammer.particle);
+        hammer.SpeakSet = Add<TextToSpeech>("Speech");
+        MoleController mole = Add<BoxCollider>("Mole").gameObject.AddComponent<MoleController>();
+        mole.Number = 7;
+        mole.transform.position = new Vector3(2, 0, 3);
+        mole.downTimeRange = up ? new Vector2(0.5f, 0.5f) : new Vector2(5f, 5f);
+        ScoreManager.score = 0;
+        EngineHost.Run(1f);
+
+        StringWriter spoken = new StringWriter();
+        TextWriter stdout = Console.Out;
+        Console.SetOut(spoken);
+        try
+        {
+            EngineHost.SetRaycastHit(mole.GetComponent<BoxCollider>(), mole.transform.position);
+            EngineHost.SetMouseButton(0, true);
+            EngineHost.Frame();
+            EngineHost.Frame();
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+        }
+
+        Assert.Equal(up ? "Seven" + Environment.NewLine : "", spoken.ToString());
+        Assert.Equal(up ? 10 : 0, ScoreManager.score);
+        Assert.Equal(up, GameObject.Find("Hit(Clone)") != null);
+        Assert.Equal(up, shaker.transform.position.y != 0f);
+        Assert.Equal(up ? new Vector3(2, 0, 3) : Vector3.zero, hammer.transform.position);
+    }
+
     [Fact]
     public void AMoleCanBeHitOnlyWhileUpAndAHitKnocksItDown()
     {
