@@ -204,7 +204,7 @@ public class EnglishStudyManager : MonoBehaviour
 		{
 			url = playerPath + "/PlayerChihuahua";
 		}
-		else if (productName.Contains("Dalmation"))
+		else if (productName.Contains("Dalmatian"))
 		{
 			url = playerPath + "/PlayerDalmation";
 		}

@@ -363,7 +363,7 @@ public class PlayerPrefsKey {
         // stored on the last send, which reads as 0 before the first send.
         int day = System.DateTime.Now.DayOfYear - PlayerPrefs.GetInt("notificationDay");
         Debug.Log("notifi = " + day + " tag == " + tag);
-        if (day > 0)
+        if (day != 0)
         {
             NotificationIcon iconid;
             // Tags 0–4 pick an icon. Any other tag uses Message.

@@ -283,7 +283,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (outdoor_camera)
         {
-            if (outdoor_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (outdoor_camera.activeSelf)
             {
                 outdoor_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -292,7 +292,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (livingroom_camera)
         {
-            if (livingroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (livingroom_camera.activeSelf)
             {
                 livingroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -306,7 +306,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (bedroom_camera)
         {
-            if (bedroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (bedroom_camera.activeSelf)
             {
                 bedroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -317,7 +317,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (kitchen_camera)
         {
-            if (kitchen_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (kitchen_camera.activeSelf)
             {
                 kitchen_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -326,7 +326,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (bathroom_camera)
         {
-            if (bathroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (bathroom_camera.activeSelf)
             {
                 bathroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }

@@ -1,3 +1,4 @@
+using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -19,5 +20,52 @@ public class PerPetBuildTests : EngineTest
         Transform character = loader.transform.Find(pet + "(Clone)");
         Assert.NotNull(character);
         Assert.Equal(Vector3.zero, character.position);
+    }
+
+    [Theory]
+    [InlineData("Talking Bear", 0)]
+    [InlineData("Talking Poodle", 3)]
+    [InlineData("Talking Dalmatian", 7)]
+    [InlineData("Talking Cat", 4)]
+    public void PlayerDressBlinksWithThePetsEyeBlendShape(string productName, int eyes)
+    {
+        EngineHost.ProductName = productName;
+        GameObject pet = new GameObject("Player");
+        pet.SetActive(false);
+        PlayerDress dress = pet.AddComponent<PlayerDress>();
+        dress.playerdress = pet.AddComponent<PlayerDressUp>();
+        dress.playerdress._replace_dress_material = new[] { new Material() };
+        dress._meshrender = pet.AddComponent<SkinnedMeshRenderer>();
+
+        pet.SetActive(true);
+        EngineHost.Run(3.02f);
+
+        Assert.Equal(100f, dress._meshrender.GetBlendShapeWeight(eyes));
+    }
+
+    // Only the pet choice of the English lesson: its first word has no letters to spell.
+    [Theory]
+    [InlineData("Talking Dalmatian", "PlayerDalmation")]
+    [InlineData("Talking Puppy", "PlayerLabrador")]
+    public void TheEnglishLessonLoadsThePetOfTheBuild(string productName, string player)
+    {
+        EngineHost.ProductName = productName;
+        PoolManager.Pools.Create("Letter");
+        EngineHost.RegisterPrefab("WordObj/cat", new GameObject("cat"));
+        StudyEnglishPlayer runner = Add<StudyEnglishPlayer>(player);
+        runner.handObj = new GameObject("Hand");
+        runner.player = new GameObject("Pet");
+        runner.huaban = new GameObject("Skateboard");
+        runner.car = new GameObject("Car");
+        EngineHost.RegisterPrefab("Player_Word/" + player, runner.gameObject);
+        EnglishStudyManager lesson = Add<EnglishStudyManager>("EnglishStudyManager");
+        lesson.isStudyWord = true;
+        lesson.wordsName = new[] { "cat" };
+        lesson.tts = Add<TextToSpeech>("TextToSpeech");
+        lesson.speedSelect = new[] { new GameObject("Slow"), new GameObject("Middle"), new GameObject("Fast") };
+
+        EngineHost.Frame();
+
+        Assert.NotNull(GameObject.Find(player + "(Clone)"));
     }
 }

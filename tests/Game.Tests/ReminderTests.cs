@@ -1,0 +1,37 @@
+using System;
+using Assets.SimpleAndroidNotifications;
+using UnityEngine;
+using Xunit;
+
+public class ReminderTests : EngineTest
+{
+    [Theory]
+    [InlineData(2, NotificationIcon.Clock)]
+    [InlineData(9, NotificationIcon.Message)]
+    public void OneReminderADayWithTheIconOfItsTag(int tag, NotificationIcon icon)
+    {
+        PlayerPrefsKey.SetNotification("Talking Pet", "I am hungry!", 3600, tag);
+        PlayerPrefsKey.SetNotification("Talking Pet", "Play with me!", 60, 0);
+
+        NotificationManager.Notification sent = Assert.Single(NotificationManager.Scheduled);
+        Assert.Equal("I am hungry!", sent.Message);
+        Assert.Equal(TimeSpan.FromHours(1), sent.Delay);
+        Assert.Equal(icon, sent.SmallIcon);
+        Assert.Equal(DateTime.Now.DayOfYear, PlayerPrefs.GetInt("notificationDay"));
+    }
+
+    // The day last sent may be yesterday or, after New Year, a later day of last year.
+    [Theory]
+    [InlineData(-1)]
+    [InlineData(1)]
+    public void ANewDaysReminderCancelsTheOlderOne(int lastDay)
+    {
+        PlayerPrefsKey.SetNotification("Talking Pet", "I am hungry!", 3600, 0);
+        PlayerPrefs.SetInt("notificationDay", DateTime.Now.DayOfYear + lastDay);
+
+        PlayerPrefsKey.SetNotification("Talking Pet", "Play with me!", 60, 4);
+
+        Assert.Equal("I am hungry!", Assert.Single(NotificationManager.Cancelled).Message);
+        Assert.Equal(NotificationIcon.Coin, Assert.Single(NotificationManager.Scheduled).SmallIcon);
+    }
+}
