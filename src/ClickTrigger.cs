@@ -36,7 +36,7 @@ public class ClickTrigger : MonoBehaviour {
         Is_Start_AfterToilet = true;
     }
     void Click(BaseEventData _data) {
-        if (UIMaskEvent.IsMouseOverUI) return;
+        if (PlayerPrefsKey.IsMouseOverUI) return;
 		if (Is_Start_AfterToilet == false) return;
         // The PointerClick that ends a drag is swallowed because TouchMove has set ismove.
         if (!ismove)
@@ -60,7 +60,7 @@ public class ClickTrigger : MonoBehaviour {
     public virtual void ClickMoveMethed() { }
     void TouchMove(BaseEventData _data) {
         // Drags over UI do not set the flag.
-        if (UIMaskEvent.IsMouseOverUI) return;
+        if (PlayerPrefsKey.IsMouseOverUI) return;
         ismove = true;
     }
 }

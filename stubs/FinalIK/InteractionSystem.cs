@@ -1,7 +1,7 @@
 // Stand-in for Final IK's interaction system (RootMotion.FinalIK.InteractionSystem): a working replacement, at once and
 // without animation. StartInteraction picks the object up with the effector's bone: the object is parented to the bone
 // and moved onto it, a Rigidbody on it turns kinematic, a Poser on the bone gets poseRoot = the object and weight 1, and
-// the object's GameObject gets SendMessage("OnPickUp", bone).
+// the object's GameObject and its recipients get SendMessage("OnPickUp", bone).
 using UnityEngine;
 
 namespace RootMotion.FinalIK
@@ -33,6 +33,10 @@ namespace RootMotion.FinalIK
                 poser.weight = 1f;
             }
             interactionObject.gameObject.SendMessage("OnPickUp", bone);
+            foreach (GameObject recipient in interactionObject.recipients)
+            {
+                recipient.SendMessage("OnPickUp", bone);
+            }
             return true;
         }
     }

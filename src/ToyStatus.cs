@@ -1,0 +1,6 @@
+public enum ToyStatus
+{
+    NoAction,
+    Action,
+    Collected
+}
