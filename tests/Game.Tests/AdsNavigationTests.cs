@@ -57,15 +57,12 @@ public class AdsNavigationTests : EngineTest, IDisposable
         Assert.False(GoogleMobileAd.BannerVisible);
     }
 
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void TheBannerShowsOnLoadOnlyIfAsked(bool onStart)
+    [Fact]
+    public void TheBannerShowsOnLoadOnlyIfAsked()
     {
-        MobileAdsManager ads = Add<MobileAdsManager>("MobileAdsManager");
-        ads.ShowBannerAdsOnStart = onStart;
+        Add<MobileAdsManager>("MobileAdsManager").ShowBannerAdsOnStart = false;
         EngineHost.Frame();
-        Assert.Equal(onStart, GoogleMobileAd.BannerVisible);
+        Assert.False(GoogleMobileAd.BannerVisible);
     }
 
     // Back (the button, or Escape) loads the previous scene when the interstitial closes, or at

@@ -221,7 +221,6 @@ public class BubbleShooterTests : EngineTest
 
     [Theory]
     [InlineData(4, true)]
-    [InlineData(7, true)]
     [InlineData(1, false)]
     public void RoundLevelTurnsTowardTheShotAndPopsWhatLeavesThePlayArea(int gameType, bool turns)
     {

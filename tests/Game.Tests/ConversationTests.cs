@@ -22,6 +22,7 @@ public class ConversationTests : EngineTest
         Assert.Equal(6, pet.Reply);
         Assert.False(pet.ani.IsCanSpeak());
         Assert.Contains("---------BrushTeeth-------", pet.Log);
+        Assert.False(SpeechPlugin.IsListening);
 
         EngineHost.Run(3f);
         Assert.Equal("I have done it!", pet.Spoken.Last());
@@ -53,17 +54,13 @@ public class ConversationTests : EngineTest
         Assert.True(SpeechPlugin.IsListening);
     }
 
-    // What TextToSpeech.OnEndSpeech does after each utterance id: Reply (3 before), Repeat status, stop button (shown
-    // before), listening again.
+    // What TextToSpeech.OnEndSpeech does after the ids the other tests do not end with: Reply (3 before), stop button
+    // (shown before), listening again.
     [Theory]
-    [InlineData("reply-utteranceId", 6, false, true, false)]
-    [InlineData("story-utteranceId", 3, false, true, false)]
-    [InlineData("subaction-utteranceId", 0, false, true, true)]
-    [InlineData("wiki-utteranceId", 0, false, false, true)]
-    [InlineData("NoNetwork", 3, true, true, false)]
-    [InlineData("repeat-utteranceId", 3, true, true, false)]
-    [InlineData("test-utteranceId", 3, false, false, true)]
-    public void EachUtteranceIdLeadsToItsStep(string id, int reply, bool repeat, bool stopButton, bool listening)
+    [InlineData("story-utteranceId", 3, true, false)]
+    [InlineData("wiki-utteranceId", 0, false, true)]
+    [InlineData("test-utteranceId", 3, false, true)]
+    public void EachUtteranceIdLeadsToItsStep(string id, int reply, bool stopButton, bool listening)
     {
         using PetScene pet = new PetScene();
         EngineHost.Frame();
@@ -74,7 +71,7 @@ public class ConversationTests : EngineTest
         EngineHost.Run(0.3f);
 
         Assert.Equal(reply, pet.Reply);
-        Assert.Equal(repeat, pet.plc.currentStatus == PlayerListenStatus.Repeat);
+        Assert.Equal(PlayerListenStatus.Normal, pet.plc.currentStatus);
         Assert.Equal(stopButton, pet.stopButton.activeSelf);
         Assert.Equal(listening, SpeechPlugin.IsListening);
     }

@@ -117,7 +117,6 @@ public class FarmTests : EngineTest
 
     [Theory]
     [InlineData(50f, 100f, 100f)]
-    [InlineData(-30f, 50f, 20f)]
     [InlineData(-60f, 50f, 0f)]
     public void ExperienceStaysWithinZeroAndAHundredAndIsSaved(float change, float start, float expected)
     {

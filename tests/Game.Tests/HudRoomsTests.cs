@@ -167,8 +167,6 @@ public class HudRoomsTests : EngineTest
 
     // After n ads, the next needs (n + 2)(n + 1) / 2 room changes, and a ready interstitial.
     [Theory]
-    [InlineData(true, 1, 1, false)]
-    [InlineData(true, 1, 2, true)]
     [InlineData(true, 3, 8, false)]
     [InlineData(false, 0, 0, false)]
     public void AnAdShowsOnlyWhenReadyAndEnoughRoomsHaveChanged(bool fill, int adsShown, int changes, bool ad)

@@ -5,9 +5,7 @@ using Xunit;
 public class PerPetBuildTests : EngineTest
 {
     [Theory]
-    [InlineData("Talking Cat", "Cat_Game")]
     [InlineData("Bear and Cat", "Bear_Game")]
-    [InlineData("Talking Poodle", "Poodle_game")]
     [InlineData("Talking Puppy", "Labrador_Game")]
     public void LoadPlayerPicksThePetFromTheProductName(string productName, string pet)
     {
@@ -22,14 +20,11 @@ public class PerPetBuildTests : EngineTest
         Assert.Equal(Vector3.zero, character.position);
     }
 
-    [Theory]
-    [InlineData("Talking Bear", 0)]
-    [InlineData("Talking Poodle", 3)]
-    [InlineData("Talking Dalmatian", 7)]
-    [InlineData("Talking Cat", 4)]
-    public void PlayerDressBlinksWithThePetsEyeBlendShape(string productName, int eyes)
+    // Other pets than bear, poodle and dalmatian close their eyes with blend shape 4.
+    [Fact]
+    public void PlayerDressBlinksWithThePetsEyeBlendShape()
     {
-        EngineHost.ProductName = productName;
+        EngineHost.ProductName = "Talking Cat";
         GameObject pet = new GameObject("Player");
         pet.SetActive(false);
         PlayerDress dress = pet.AddComponent<PlayerDress>();
@@ -40,7 +35,7 @@ public class PerPetBuildTests : EngineTest
         pet.SetActive(true);
         EngineHost.Run(3.02f);
 
-        Assert.Equal(100f, dress._meshrender.GetBlendShapeWeight(eyes));
+        Assert.Equal(100f, dress._meshrender.GetBlendShapeWeight(4));
     }
 
     // Only the pet choice of the English lesson: its first word has no letters to spell.

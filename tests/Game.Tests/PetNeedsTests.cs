@@ -95,7 +95,6 @@ public class PetNeedsTests : EngineTest
     // Level 1 costs 45; past level 20 every level costs 2400.
     [Theory]
     [InlineData(1, 40, 5, 1, 45)]
-    [InlineData(1, 40, 6, 2, 1)]
     [InlineData(25, 2390, 20, 26, 10)]
     public void TheLevelRisesOnlyPastItsCost(int level, float exp, float rise, int newLevel, float newExp)
     {

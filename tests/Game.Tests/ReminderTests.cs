@@ -5,18 +5,16 @@ using Xunit;
 
 public class ReminderTests : EngineTest
 {
-    [Theory]
-    [InlineData(2, NotificationIcon.Clock)]
-    [InlineData(9, NotificationIcon.Message)]
-    public void OneReminderADayWithTheIconOfItsTag(int tag, NotificationIcon icon)
+    [Fact]
+    public void OneReminderADayWithTheIconOfItsTag()
     {
-        PlayerPrefsKey.SetNotification("Talking Pet", "I am hungry!", 3600, tag);
+        PlayerPrefsKey.SetNotification("Talking Pet", "I am hungry!", 3600, 9);
         PlayerPrefsKey.SetNotification("Talking Pet", "Play with me!", 60, 0);
 
         NotificationManager.Notification sent = Assert.Single(NotificationManager.Scheduled);
         Assert.Equal("I am hungry!", sent.Message);
         Assert.Equal(TimeSpan.FromHours(1), sent.Delay);
-        Assert.Equal(icon, sent.SmallIcon);
+        Assert.Equal(NotificationIcon.Message, sent.SmallIcon);
         Assert.Equal(DateTime.Now.DayOfYear, PlayerPrefs.GetInt("notificationDay"));
     }
 

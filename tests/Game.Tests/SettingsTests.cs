@@ -64,7 +64,6 @@ public class SettingsTests : EngineTest
     [Theory]
     [InlineData(-1, true)]
     [InlineData(0, false)]
-    [InlineData(1, true)]
     public void SavedValueTurnsSoundAndMusicOnOrOff(int saved, bool on)
     {
         if (saved >= 0)

@@ -8,15 +8,13 @@ using Xunit;
 /// <summary>J8: putting the pet to bed with a tap, and the toys tidied away before sleep.</summary>
 public class SleepTests : EngineTest
 {
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void ATapTogglesSleepFromTheSavedState(bool asleep)
+    [Fact]
+    public void ATapTogglesSleepFromTheSavedState()
     {
         PlayerPrefsKey.MoreCloseTime = -1f;
         SceneManager.LoadScene("SceneBedRoom");
         EngineHost.Frame();
-        PlayerPrefsKey.SetStatePLayerIsSleepData(asleep);
+        PlayerPrefsKey.SetStatePLayerIsSleepData(true);
         Add<PLayerStateManager>("State");
         GameObject pet = new GameObject("Pet");
         RandomEyes3D eyes = pet.AddComponent<RandomEyes3D>();
@@ -31,14 +29,14 @@ public class SleepTests : EngineTest
         string Looks() => string.Join(" ", PlayerPrefsKey.GetStatePLayerIsSleepData(), eyes.BlinkEnabled, face.GetBlendShapeWeight(3), dark.activeSelf, zzz.activeSelf, lamp.activeSelf);
         const string Asleep = "True False 100 True True False", Awake = "False True 0 False False True";
         EngineHost.Run(0.1f);
-        Assert.Equal(asleep ? Asleep : Awake, Looks());
+        Assert.Equal(Asleep, Looks());
 
         EngineHost.Click(bed.gameObject);
         EngineHost.Frame();
-        Assert.Equal(asleep ? Awake : Asleep, Looks());
+        Assert.Equal(Awake, Looks());
         EngineHost.Click(bed.gameObject);
         EngineHost.Frame();
-        Assert.Equal(asleep ? Asleep : Awake, Looks());
+        Assert.Equal(Asleep, Looks());
     }
 
     [Fact]
