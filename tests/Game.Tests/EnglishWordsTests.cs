@@ -19,17 +19,17 @@ public class EnglishWordsTests : EngineTest
     }
 
     // The word lesson: the pet is the build's study player, loaded from Player_Word.
-    private static EnglishStudyManager Lesson(params string[] words)
+    internal static EnglishStudyManager Lesson(string product, string player, params string[] words)
     {
-        EngineHost.ProductName = "Talking Cat";
-        GameObject pet = new GameObject("PlayerCat");
+        EngineHost.ProductName = product;
+        GameObject pet = new GameObject(player);
         StudyEnglishPlayer walker = pet.AddComponent<StudyEnglishPlayer>();
         walker.anim = pet.AddComponent<Animator>();
         walker.player = Child(pet, "player");
         walker.huaban = Child(pet, "huaban");
         walker.car = Child(pet, "car");
         walker.handObj = Child(pet, "hand");
-        EngineHost.RegisterPrefab("Player_Word/PlayerCat", pet);
+        EngineHost.RegisterPrefab("Player_Word/" + player, pet);
         SpawnPool pool = PoolManager.Pools.Create("Letter");
         foreach (char c in "ACELPT")
         {
@@ -54,7 +54,7 @@ public class EnglishWordsTests : EngineTest
     {
         using (Spoken said = new Spoken())
         {
-            EnglishStudyManager esm = Lesson("Cat", "Apple");
+            EnglishStudyManager esm = Lesson("Talking Cat", "PlayerCat", "Cat", "Apple");
             EngineHost.Frame();
             StudyEnglishPlayer pet = Object.FindObjectOfType<StudyEnglishPlayer>();
             Assert.Equal("CAT", Letters("3"));

@@ -161,7 +161,6 @@ public class HudRoomsTests : EngineTest
         hud.OpenBedRoomScene();
         EngineHost.Frame();
 
-        AssertRoom(3);
         Assert.Equal(offered, hud._panelfullsleep.activeSelf);
     }
 

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -25,22 +23,13 @@ public class NumberWhackTests : EngineTest
         ScoreManager.score = 0;
         EngineHost.Run(1f);
 
-        StringWriter spoken = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(spoken);
-        try
-        {
-            EngineHost.SetRaycastHit(mole.GetComponent<BoxCollider>(), mole.transform.position);
-            EngineHost.SetMouseButton(0, true);
-            EngineHost.Frame();
-            EngineHost.Frame();
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
+        using Spoken said = new Spoken();
+        EngineHost.SetRaycastHit(mole.GetComponent<BoxCollider>(), mole.transform.position);
+        EngineHost.SetMouseButton(0, true);
+        EngineHost.Frame();
+        EngineHost.Frame();
 
-        Assert.Equal(up ? "Seven" + Environment.NewLine : "", spoken.ToString());
+        Assert.Equal(up ? "Seven" : "", said.Take());
         Assert.Equal(up ? 10 : 0, ScoreManager.score);
         Assert.Equal(up, GameObject.Find("Hit(Clone)") != null);
         Assert.Equal(up, shaker.transform.position.y != 0f);

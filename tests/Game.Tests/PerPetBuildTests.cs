@@ -1,4 +1,3 @@
-using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -38,27 +37,12 @@ public class PerPetBuildTests : EngineTest
         Assert.Equal(100f, dress._meshrender.GetBlendShapeWeight(4));
     }
 
-    // Only the pet choice of the English lesson: its first word has no letters to spell.
     [Theory]
     [InlineData("Talking Dalmatian", "PlayerDalmation")]
     [InlineData("Talking Puppy", "PlayerLabrador")]
     public void TheEnglishLessonLoadsThePetOfTheBuild(string productName, string player)
     {
-        EngineHost.ProductName = productName;
-        PoolManager.Pools.Create("Letter");
-        EngineHost.RegisterPrefab("WordObj/cat", new GameObject("cat"));
-        StudyEnglishPlayer runner = Add<StudyEnglishPlayer>(player);
-        runner.handObj = new GameObject("Hand");
-        runner.player = new GameObject("Pet");
-        runner.huaban = new GameObject("Skateboard");
-        runner.car = new GameObject("Car");
-        EngineHost.RegisterPrefab("Player_Word/" + player, runner.gameObject);
-        EnglishStudyManager lesson = Add<EnglishStudyManager>("EnglishStudyManager");
-        lesson.isStudyWord = true;
-        lesson.wordsName = new[] { "cat" };
-        lesson.tts = Add<TextToSpeech>("TextToSpeech");
-        lesson.speedSelect = new[] { new GameObject("Slow"), new GameObject("Middle"), new GameObject("Fast") };
-
+        EnglishWordsTests.Lesson(productName, player, "Cat");
         EngineHost.Frame();
 
         Assert.NotNull(GameObject.Find(player + "(Clone)"));

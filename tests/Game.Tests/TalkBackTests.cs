@@ -7,17 +7,23 @@ using Xunit;
 /// <summary>J3: the pet repeats what the child says (AIGLIptController with AIGLMicController, and RepeatStateMachine).</summary>
 public class TalkBackTests : EngineTest
 {
-    private static float[] Loud(int count)
+    // Runs 120 frames with a loud sound before the 16th, noting each change of the state.
+    private static List<string> Steps(Func<string> state)
     {
-        return Enumerable.Repeat(0.5f, count).ToArray();
-    }
-
-    private static void Note(List<string> steps, string step)
-    {
-        if (steps.Count == 0 || steps[steps.Count - 1] != step)
+        List<string> steps = new List<string>();
+        for (int i = 0; i < 120; i++)
         {
-            steps.Add(step);
+            if (i == 15)
+            {
+                EngineHost.AddMicrophoneSamples(Enumerable.Repeat(0.5f, 3000).ToArray());
+            }
+            EngineHost.Frame();
+            if (steps.Count == 0 || steps[steps.Count - 1] != state())
+            {
+                steps.Add(state());
+            }
         }
+        return steps;
     }
 
     [Fact]
@@ -27,18 +33,9 @@ public class TalkBackTests : EngineTest
         SoundControl dance = Add<SoundControl>("Dance");
         dance.targetName = "Player";
         dance.koreographer = new AudioSource[0];
-        List<string> steps = new List<string>();
-        for (int i = 0; i < 120; i++)
-        {
-            if (i == 15)
-            {
-                EngineHost.AddMicrophoneSamples(Loud(3000));
-            }
-            EngineHost.Frame();
-            Note(steps, pet.mic._Status + " " + pet.animator.GetBool("Listen") + " " + pet.animator.GetBool("Talk"));
-        }
 
-        Assert.Equal(new[] { "LISTEN False False", "RECORD True False", "PLAY False True", "LISTEN False False" }, steps);
+        Assert.Equal(new[] { "LISTEN False False", "RECORD True False", "PLAY False True", "LISTEN False False" },
+            Steps(() => pet.mic._Status + " " + pet.animator.GetBool("Listen") + " " + pet.animator.GetBool("Talk")));
 
         dance.IsDance = true;
         EngineHost.Frame();
@@ -60,18 +57,9 @@ public class TalkBackTests : EngineTest
         EngineHost.Frame();
         // As UIDance.HideDance does.
         machine.currentState = RepeatStateMachine.AnimalsStates.Idle;
-        List<string> steps = new List<string>();
-        for (int i = 0; i < 120; i++)
-        {
-            if (i == 15)
-            {
-                EngineHost.AddMicrophoneSamples(Loud(3000));
-            }
-            EngineHost.Frame();
-            Note(steps, machine.currentState + " " + animator.GetBool("Listen") + " " + animator.GetBool("Talk"));
-        }
 
-        Assert.Equal(new[] { "Idle False False", "Listen True False", "Speak False True", "Idle False False" }, steps);
+        Assert.Equal(new[] { "Idle False False", "Listen True False", "Speak False True", "Idle False False" },
+            Steps(() => machine.currentState + " " + animator.GetBool("Listen") + " " + animator.GetBool("Talk")));
 
         // UIDance.ShowDance, then the pet is put away: the second Stop is ignored.
         machine.currentState = RepeatStateMachine.AnimalsStates.Stop;

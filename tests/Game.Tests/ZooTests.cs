@@ -5,21 +5,26 @@ using Xunit;
 
 public class ZooTests : EngineTest
 {
+    // The AnimalAIControl on host walks the pet (given its controller and animator) at speed 2 within a
+    // MoveArea of that size around the pet.
+    static AnimalAIControl Walker(GameObject host, GameObject pet, Vector3 area)
+    {
+        pet.AddComponent<CharacterController>();
+        pet.AddComponent<Animator>();
+        AnimalAIControl ai = host.AddComponent<AnimalAIControl>();
+        ai.P_Cat = pet;
+        ai.MoveArea = new GameObject("MoveArea") { transform = { position = pet.transform.position, localScale = area } };
+        ai.MoveTarget = new GameObject("MoveTarget");
+        ai.speed = 2f;
+        return ai;
+    }
+
     [Fact]
     public void AnimalAIControlWalksThePetToTargetsInsideTheAreaAndStopsThere()
     {
-        GameObject area = new GameObject("MoveArea");
-        area.transform.position = new Vector3(10, 0, 5);
-        area.transform.localScale = new Vector3(4, 1, 6);
-        GameObject pet = new GameObject("P_Cat");
-        pet.transform.position = new Vector3(10, 0, 5);
-        pet.AddComponent<CharacterController>();
-        Animator animator = pet.AddComponent<Animator>();
-        AnimalAIControl ai = Add<AnimalAIControl>("AI");
-        ai.P_Cat = pet;
-        ai.MoveArea = area;
-        ai.MoveTarget = new GameObject("MoveTarget");
-        ai.speed = 2f;
+        GameObject pet = new GameObject("P_Cat") { transform = { position = new Vector3(10, 0, 5) } };
+        AnimalAIControl ai = Walker(new GameObject("AI"), pet, new Vector3(4, 1, 6));
+        Animator animator = pet.GetComponent<Animator>();
 
         bool walked = false, arrived = false;
         for (int i = 0; i < 30 * 60; i++)
@@ -82,14 +87,7 @@ public class ZooTests : EngineTest
         zoo.includeDate = false;
 
         GameObject lion = new GameObject("Lion");
-        lion.AddComponent<CharacterController>();
-        lion.AddComponent<Animator>();
-        AnimalAIControl ai = lion.AddComponent<AnimalAIControl>();
-        ai.P_Cat = lion;
-        ai.MoveArea = new GameObject("MoveArea");
-        ai.MoveArea.transform.localScale = new Vector3(4, 1, 4);
-        ai.MoveTarget = new GameObject("MoveTarget");
-        ai.speed = 2f;
+        AnimalAIControl ai = Walker(lion, lion, new Vector3(4, 1, 4));
         lion.SetActive(false);
         GameObject cameraSet = new GameObject("LionCameraSet");
         cameraSet.transform.position = new Vector3(3, 2, -4);
