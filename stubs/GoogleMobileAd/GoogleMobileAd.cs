@@ -71,12 +71,6 @@ public static class GoogleMobileAd
         get { return interstitialsShown; }
     }
 
-    /// <summary>Host: true while an interstitial is on screen (until the frame hook closes it).</summary>
-    public static bool InterstitialShowing
-    {
-        get { return interstitialShowing; }
-    }
-
     /// <summary>Host: true when some banner is shown.</summary>
     public static bool BannerVisible
     {

@@ -23,16 +23,6 @@ namespace PathologicalGames
             get { return string.IsNullOrEmpty(poolName) ? gameObject.name : poolName; }
         }
 
-        /// <summary>Host: the instances currently spawned, in spawn order.</summary>
-        public IReadOnlyList<Transform> Spawned
-        {
-            get
-            {
-                spawned.RemoveAll(t => t == null);
-                return spawned;
-            }
-        }
-
         /// <summary>Host: adds a prefab that Spawn finds by its name.</summary>
         public void AddPrefab(Transform prefab)
         {

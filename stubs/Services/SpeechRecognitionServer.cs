@@ -16,8 +16,6 @@ namespace Services
     {
         private readonly Queue<string> transcripts = new Queue<string>();
         private readonly object gate = new object();
-        private int requestCount;
-        private string lastTarget;
         private string lastContentType;
         private byte[] lastBody;
 
@@ -28,27 +26,6 @@ namespace Services
             {
                 this.transcripts.Enqueue(transcript);
             }
-        }
-
-        /// <summary>Host: queues the transcript for a later POST. Safe from any thread.</summary>
-        public void AddTranscript(string transcript)
-        {
-            lock (gate)
-            {
-                transcripts.Enqueue(transcript);
-            }
-        }
-
-        /// <summary>Host: how many POSTs have been answered.</summary>
-        public int RequestCount
-        {
-            get { lock (gate) { return requestCount; } }
-        }
-
-        /// <summary>Host: path and query of the last POST (null before one).</summary>
-        public string LastRequestTarget
-        {
-            get { lock (gate) { return lastTarget; } }
         }
 
         /// <summary>Host: Content-Type header of the last POST (null before one or without the header).</summary>
@@ -73,8 +50,6 @@ namespace Services
             bool found;
             lock (gate)
             {
-                requestCount++;
-                lastTarget = request.Target;
                 string contentType;
                 lastContentType = request.Headers.TryGetValue("content-type", out contentType) ? contentType : null;
                 lastBody = request.Body;

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
 
         public static float Abs(float f)
         {
@@ -48,12 +47,6 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Clamp01(t);
-        }
-
-        public static bool Approximately(float a, float b)
-        {
-            float scale = Math.Max(Math.Abs(a), Math.Abs(b));
-            return Math.Abs(b - a) < Math.Max(1e-6f * scale, float.Epsilon * 8f);
         }
     }
 }

@@ -177,30 +177,6 @@ namespace UnityEngine
             return Normalize(new Quaternion(a.x * u + b.x * v, a.y * u + b.y * v, a.z * u + b.z * v, a.w * u + b.w * v));
         }
 
-        /// <summary>Spherical blend along the shorter way, t clamped to 0..1.</summary>
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            double dot = Dot(a, b);
-            double sign = 1.0;
-            if (dot < 0.0)
-            {
-                dot = -dot;
-                sign = -1.0;
-            }
-            if (dot > 0.9995)
-            {
-                return Lerp(a, b, t);
-            }
-            double theta = Math.Acos(dot);
-            double sinTheta = Math.Sin(theta);
-            double u = Math.Sin((1.0 - t) * theta) / sinTheta;
-            double v = Math.Sin(t * theta) / sinTheta * sign;
-            return Normalize(new Quaternion(
-                (float)(a.x * u + b.x * v), (float)(a.y * u + b.y * v),
-                (float)(a.z * u + b.z * v), (float)(a.w * u + b.w * v)));
-        }
-
         private static Quaternion Normalize(Quaternion q)
         {
             float n = (float)Math.Sqrt(Dot(q, q));
