@@ -14,7 +14,7 @@ public class CommonGamesControl : MonoBehaviour {
         }
 
         PlaySound(ClickButtonSound);
-        string previousScene = PlayerPrefs.GetString("PreviousScene");
+        string previousScene = PlayerPrefs.GetString("PreviousScene", PlayerPrefsKey.previousSceneName);
 
         MobileAdsManager.main.ShowInterstitialAds(previousScene);
 
@@ -46,7 +46,7 @@ public class CommonGamesControl : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             PlaySound(ClickButtonSound);
-            string previousScene = PlayerPrefs.GetString("PreviousScene");
+            string previousScene = PlayerPrefs.GetString("PreviousScene", PlayerPrefsKey.previousSceneName);
 
             MobileAdsManager.main.ShowInterstitialAds(previousScene);
 

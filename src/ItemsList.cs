@@ -11,7 +11,7 @@ public class ItemsList : MonoBehaviour
 		// Dropping the old references lets UnloadUnusedAssets release the previous set.
 		Items=null;
 		Resources.UnloadUnusedAssets();
-        Items= Resources.LoadAll("Daily",typeof(GameObject)) as GameObject[];
+        Items= Resources.LoadAll(path,typeof(GameObject)) as GameObject[];
 
 	}
 }

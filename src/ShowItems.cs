@@ -166,7 +166,7 @@ public class ShowItems : MonoBehaviour
         }
         // SceneLivingRoom is used when no previous scene was saved. The ad manager receives the
         // scene to load.
-        string previousSceneName = PlayerPrefs.GetString("PreviousScene", "SceneLivingRoom");
+        string previousSceneName = PlayerPrefs.GetString("PreviousScene", PlayerPrefsKey.previousSceneName);
         MobileAdsManager.main.ShowInterstitialAds(previousSceneName);
     }
 }

@@ -109,8 +109,8 @@ public class Showroom : MonoBehaviour
         {
             UICognizeInfo.Instance().StopSpeak();
         }
-        // Returns to whichever scene name was saved under this key.
-        String temp = PlayerPrefs.GetString("PreviousScene");
+        // Returns to whichever scene name was saved under this key, or to the living room.
+        String temp = PlayerPrefs.GetString("PreviousScene", PlayerPrefsKey.previousSceneName);
         SceneManager.LoadScene(temp);
     }
 

@@ -11,6 +11,7 @@ public class UIFurnitureButton : MonoBehaviour
     public void InitFurnitureButton(ReplacFurnitureReaction reaction)
     {
         furniturereaction = reaction;
+        gameObject.SetActive(true);
     }
 
     void OnMouseDown()

@@ -283,7 +283,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (outdoor_camera)
         {
-            if (outdoor_camera.activeSelf)
+            if (outdoor_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
             {
                 outdoor_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -292,7 +292,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (livingroom_camera)
         {
-            if (livingroom_camera.activeSelf)
+            if (livingroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
             {
                 livingroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -306,7 +306,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (bedroom_camera)
         {
-            if (bedroom_camera.activeSelf)
+            if (bedroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
             {
                 bedroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -317,7 +317,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (kitchen_camera)
         {
-            if (kitchen_camera.activeSelf)
+            if (kitchen_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
             {
                 kitchen_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -326,7 +326,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (bathroom_camera)
         {
-            if (bathroom_camera.activeSelf)
+            if (bathroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
             {
                 bathroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }

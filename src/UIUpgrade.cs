@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The level-up popup. PLayerStateManager shows it when the pet levels up.
+/// The level-up popup. PLayerStateManager shows it when the pet levels up, and it pays the new
+/// level's reward into the coins.
 /// </summary>
 public class UIUpgrade : MonoBehaviour
 {
@@ -16,5 +17,6 @@ public class UIUpgrade : MonoBehaviour
     public static void Show()
     {
         instance._game_obj.SetActive(true);
+        PlayerPrefsKey.AddGameCoins(PLayerStateManager.instance.GetLevelReward());
     }
 }

@@ -66,7 +66,8 @@ public class AdsNavigationTests : EngineTest, IDisposable
     }
 
     // Back (the button, or Escape) loads the previous scene when the interstitial closes, or at
-    // once when none is ready; a closed one is followed by a new request.
+    // once when none is ready; a closed one is followed by a new request. With nothing saved it is
+    // the living room.
     [Theory]
     [InlineData(true, false)]
     [InlineData(true, true)]
@@ -74,7 +75,8 @@ public class AdsNavigationTests : EngineTest, IDisposable
     public void BackGoesToThePreviousSceneThroughTheInterstitial(bool ready, bool escape)
     {
         GoogleMobileAd.InterstitialFill = ready;
-        PlayerPrefs.SetString("PreviousScene", "SceneLivingRoom");
+        if (!escape)
+            PlayerPrefs.SetString("PreviousScene", "SceneGames");
         Add<MobileAdsManager>("MobileAdsManager");
         CommonGamesControl hub = Hub();
         EngineHost.Run(1);
@@ -87,7 +89,7 @@ public class AdsNavigationTests : EngineTest, IDisposable
 
         Assert.Equal(ready ? 1 : 0, GoogleMobileAd.InterstitialsShown);
         Assert.Equal(ready, GoogleMobileAd.IsInterstitialReady);
-        Assert.Equal("SceneLivingRoom", Scene());
+        Assert.Equal(escape ? "SceneLivingRoom" : "SceneGames", Scene());
     }
 
     [Theory]

@@ -3,21 +3,23 @@ using Xunit;
 
 public class FurnitureTests : EngineTest
 {
-    // A table with three materials; the inspector flags the last one. The reaction is initialised,
-    // as the scene does at start, and makes the table's button from the source button.
+    // A table with three materials; the inspector flags the last one. The scene's ReactionCollection
+    // starts the reaction, which makes the table's button from the hidden source button.
     static ReplacFurnitureReaction Table(Material[] materials, out GameObject table)
     {
         table = new GameObject("Table");
         table.AddComponent<MeshRenderer>();
         UIFurnitureButton source = Add<UIFurnitureButton>("ButtonSource");
         source.transform.parent = new GameObject("Buttons").transform;
+        source.gameObject.SetActive(false);
         ReplacFurnitureReaction reaction = new ReplacFurnitureReaction { replacefurnitureparent = table, uifurniturebutton_source = source };
         reaction.furnituredatas = new FurnitureData[materials.Length];
         for (int i = 0; i < materials.Length; i++)
         {
             reaction.furnituredatas[i] = new FurnitureData { furniture_name = "Table" + i, furniture_material = materials[i], furniture_is_slelect = i == materials.Length - 1 };
         }
-        reaction.Init();
+        Add<ReactionCollection>("ReactionCollection").reactions = new Reaction[] { reaction };
+        EngineHost.Frame();
         return reaction;
     }
 

@@ -75,6 +75,10 @@ public class LearningBrowserTests : EngineTest
         items.BackToSelect();
         Assert.True(items.ItemSelectPanel.activeSelf);
         Assert.False(items.SelectButtonPanel.activeSelf || items.BackButton.activeSelf);
+
+        ItemsList list = Add<ItemsList>("ItemsList");
+        list.LoadItems("Few");
+        Assert.Equal("A B C", Names(list.Items));
     }
 
     [Fact]

@@ -57,6 +57,7 @@ public class PetNeedsTests : EngineTest
         Assert.Equal(2, pet.CurrentLevel);
         Assert.Equal(5f, pet.CurrentExp, 3);
         Assert.True(upgrade._game_obj.activeSelf);
+        Assert.Equal(200 + 55, PlayerPrefsKey.GetGameCoins());
         Assert.Equal(2, PlayerPrefsKey.GetGameCurrentLevelData());
         Assert.Equal(5f, PlayerPrefsKey.GetGameCurrentExpData(), 3);
     }
