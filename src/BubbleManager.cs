@@ -3,14 +3,15 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The bubble shooter's core, on the "Controller" object: the grid of bubbles (odd rows set half a
-/// bubble to the right), the shooter and next bubbles, the flying shot with its bounces, and the
-/// bubbles that drop once nothing holds them.
+/// bubble to the right), the shooter and next bubbles, the flying shot with its bounces, the groups
+/// of its colour that pop, the bubbles that drop once nothing holds them, and the level's end.
 /// </summary>
 public class BubbleManager : MonoBehaviour
 {
 	public enum RemoveType
 	{
-		UnlinkRemoval
+		UnlinkRemoval,
+		MatchRemoval
 	}
 
 	public Bubble _shooter;
@@ -155,6 +156,9 @@ public class BubbleManager : MonoBehaviour
 			Destroy (_flying.gameObject);
 			_flying = null;
 		}
+		if (_flying == null) {
+			CheckEnd ();
+		}
 	}
 
 	bool Touches (Vector3 pos)
@@ -183,9 +187,49 @@ public class BubbleManager : MonoBehaviour
 		Bubble bubble = _flying;
 		_flying = null;
 		Attach (bubble, best.row, best.col);
+		Match (bubble);
 		if (_level != null) {
 			_level.Rotate (BouncePosition, bubble.transform.position, _boundRect, _grid);
 		}
+	}
+
+	// Three or more bubbles of the shot's colour joined to it pop, and what hung from them drops.
+	void Match (Bubble shot)
+	{
+		if (shot.type < Bubble.Type.BlueA || shot.type > Bubble.Type.RedA) {
+			return;
+		}
+		List<Index> group = new List<Index> { new Index (shot.row, shot.col) };
+		for (int i = 0; i < group.Count; i++) {
+			foreach (Index cell in Around (group [i])) {
+				Bubble bubble = _grid.Get (cell.row, cell.col);
+				if (bubble != null && bubble.type == shot.type && !group.Contains (cell)) {
+					group.Add (cell);
+				}
+			}
+		}
+		if (group.Count >= 3) {
+			RemoveBubbles (group, RemoveType.MatchRemoval);
+			OnUnlink ();
+		}
+	}
+
+	// The level is won once the grid is empty, and lost once the last shot is spent with bubbles left.
+	void CheckEnd ()
+	{
+		bool cleared = true;
+		for (int row = 0; row < G.rows; row++) {
+			for (int col = 0; col < G.cols; col++) {
+				cleared &= _grid.Get (row, col) == null;
+			}
+		}
+		if (!cleared && CommonDataBubble.current_bull_number > 0) {
+			return;
+		}
+		CommonDataBubble.game_is_end = true;
+		CommonDataBubble.game_win_or_lose = cleared;
+		fiveshooteffect.SetActive (true);
+		FindObjectOfType<Sprite_Animation> ().GetComponent<Animator> ().Play (cleared ? "win" : "faild");
 	}
 
 	void Attach (Bubble bubble, int row, int col)
@@ -284,13 +328,17 @@ public class BubbleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes the bubbles out of the grid: unlinked ones leave the level and fall, the others pop.
+	/// Takes the bubbles out of the grid: a matched group pops, unlinked ones leave the level and fall.
 	/// </summary>
 	public void RemoveBubbles (List<Index> bubbles, RemoveType removeType)
 	{
 		foreach (Index index in bubbles) {
 			Bubble bubble = _grid.Get (index.row, index.col);
 			_grid.Remove (index);
+			if (removeType == RemoveType.MatchRemoval) {
+				bubble.BeginRemove (0.01f, boom0);
+				continue;
+			}
 			bubble.transform.parent = null;
 			bubble.gameObject.AddComponent<FallEffect> ();
 			Destroy (bubble.gameObject, 2);

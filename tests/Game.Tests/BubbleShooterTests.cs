@@ -20,18 +20,23 @@ public class BubbleShooterTests : EngineTest
         return EngineHost.CreateAudioClip(name, 0.1f);
     }
 
-    // The scene: the Controller with its shots label, the level's bubbles under level (or the Controller).
+    // The scene: the Controller with its shots label and hidden five-shot effect, the monkey, the level's
+    // bubbles under level (or the Controller).
     static BubbleManager Scene(int shots, Transform level, params (int row, int col, Bubble.Type type)[] bubbles)
     {
         GameData.Sound_state = true;
         CommonDataBubble.current_bull_number = shots;
         CommonDataBubble._shootbullType = null;
+        CommonDataBubble.game_is_end = false;
         Camera camera = Add<Camera>("Main Camera");
         camera.gameObject.tag = "MainCamera";
         camera.transform.position = ShooterAt;
         EngineHost.MousePosition = new Vector3(640, 460, 0);
         BubbleManager manager = Add<BubbleManager>("Controller");
         manager.ShootBallNumber = Add<UILabel>("Shots");
+        manager.fiveshooteffect = new GameObject("Five");
+        manager.fiveshooteffect.SetActive(false);
+        Add<Sprite_Animation>("Monkey").gameObject.AddComponent<Animator>();
         foreach ((int row, int col, Bubble.Type type) in bubbles)
         {
             Bubble bubble = Add<Bubble>("Bubble");
@@ -53,12 +58,9 @@ public class BubbleShooterTests : EngineTest
     public void AnimationEventsFireTheShotAndLoadTheNextBubbleASecondLater()
     {
         BubbleManager manager = Scene(3, null);
-        Sprite_Animation monkey = Add<Sprite_Animation>("Monkey");
+        Sprite_Animation monkey = Object.FindObjectOfType<Sprite_Animation>();
         monkey.clip_left = Clip("left");
         monkey.clip_middle = Clip("middle");
-        monkey.clip_win = Clip("win");
-        manager.fiveshooteffect = new GameObject("Five");
-        EngineHost.Frame();
         Bubble shot = manager._shooter;
         Bubble next = manager._next;
         Assert.Equal("3", manager.ShootBallNumber.text);
@@ -83,10 +85,57 @@ public class BubbleShooterTests : EngineTest
         Near(ShooterAt.y, next.transform.position.y);
         Assert.NotNull(manager._next);
         Assert.False(monkey._begin);
+        Assert.False(CommonDataBubble.game_is_end);
+    }
 
-        monkey.Shoot_win();
+    // The shot lands at (1,5), under (0,5) and (0,6); (1,6) hangs from (0,6) and the shot alone.
+    [Theory]
+    [InlineData(Bubble.Type.BlueA, true)]
+    [InlineData(Bubble.Type.RedA, false)]
+    public void ThreeOfTheShotsColourPopAndWhatHungFromThemDrops(Bubble.Type right, bool pops)
+    {
+        BubbleManager manager = Scene(2, null, (0, 5, Bubble.Type.BlueA), (0, 6, right), (1, 6, Bubble.Type.RedA));
+        Bubble shot = manager._shooter;
+        shot.type = Bubble.Type.BlueA;
+        Bubble hanging = manager._grid.Get(1, 6);
+
+        manager.StartFire();
+        EngineHost.Run(1.1f);
+
+        Assert.Equal(pops, shot == null);
+        Assert.Equal(pops, manager._grid.Get(1, 5) == null);
+        Assert.Equal(pops, manager._grid.Get(0, 5) == null);
+        Assert.Equal(pops, manager._grid.Get(0, 6) == null);
+        Assert.Equal(pops, hanging.GetComponent<FallEffect>() != null);
+        Assert.Equal(pops, manager._grid.Get(1, 6) == null);
+    }
+
+    // The last shot either clears the grid or lands with bubbles left; the monkey's event then hides
+    // the five-shot effect.
+    [Theory]
+    [InlineData(Bubble.Type.BlueA, true, "win")]
+    [InlineData(Bubble.Type.RedA, false, "faild")]
+    public void TheLevelEndsWonWhenClearedAndLostWhenTheShotsRunOut(Bubble.Type right, bool won, string state)
+    {
+        BubbleManager manager = Scene(1, null, (0, 5, Bubble.Type.BlueA), (0, 6, right));
+        manager._shooter.type = Bubble.Type.BlueA;
+        Sprite_Animation monkey = Object.FindObjectOfType<Sprite_Animation>();
+        monkey.clip_win = Clip("win");
+        monkey.clip_faild = Clip("faild");
+
+        manager.StartFire();
+        EngineHost.Run(1.1f);
+
+        Assert.True(CommonDataBubble.game_is_end);
+        Assert.Equal(won, CommonDataBubble.game_win_or_lose);
+        Assert.True(manager.fiveshooteffect.activeSelf);
+        Assert.Equal(state, monkey.GetComponent<Animator>().lastPlayedState);
+        if (won)
+            monkey.Shoot_win();
+        else
+            monkey.Shoot_faild();
         Assert.False(manager.fiveshooteffect.activeSelf);
-        Assert.Equal("win", Sounds.playedOneShots.Last().name);
+        Assert.Equal(state, Sounds.playedOneShots.Last().name);
     }
 
     [Fact]
