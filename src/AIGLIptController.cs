@@ -34,7 +34,7 @@ public class AIGLIptController : MonoBehaviour
         bool isTchPlayerAndUI = false;
 
         // While the listener speaks, the state is left as it is rather than stopped.
-        if (_micctl.playerLCon.isSpeaking)
+        if (_micctl.playerLCon && _micctl.playerLCon.isSpeaking)
         {
             return;
         }
@@ -47,7 +47,7 @@ public class AIGLIptController : MonoBehaviour
         if (!_Aniset.IsCanSpeak())
         {
             _Aniset.SetTalkState(false);
-            _Aniset.SetTalkState(false);
+            _Aniset.SetListenState(false);
             _micctl.MStop();
             return;
         }
@@ -102,7 +102,7 @@ public class AIGLIptController : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        if(_micctl.isRepeat() || _micctl.currentSttType == AIGLMicController.STTType.BaiduSTT)
+        if(_micctl != null && (_micctl.isRepeat() || _micctl.currentSttType == AIGLMicController.STTType.BaiduSTT))
         {
             ProcessMicCtl();
         }

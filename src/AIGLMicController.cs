@@ -376,8 +376,8 @@ public class AIGLMicController : MonoBehaviour
 
     void Start()
     {
-        // Handlers are attached to baiduStt and playerLCon, so both must be set or found by this
-        // point.
+        // Handlers are attached to baiduStt and playerLCon, so baiduStt must be set or found by this
+        // point; without AI, playerLCon may be left unset.
         if (AudioSouceSet == null)
             AudioSouceSet = GetComponent<AudioSource>();
         if(hasAI && playerLCon == null)
@@ -390,7 +390,8 @@ public class AIGLMicController : MonoBehaviour
         }
         baiduStt.STTResultDeleget += BaiduStt_STTResultDeleget;
         baiduStt.STTFailedResultDeleget += BaiduStt_STTFailedResultDeleget;
-        playerLCon.RepeatVoiceDelegate += PlayerLCon_RepeatVoiceDelegate;
+        if (playerLCon != null)
+            playerLCon.RepeatVoiceDelegate += PlayerLCon_RepeatVoiceDelegate;
         InitAudioSouce();
 
         Debug.Log("---------current---" + currentSttType);
@@ -466,10 +467,10 @@ public class AIGLMicController : MonoBehaviour
 
         GUILayout.BeginHorizontal();
         GUILayout.Label("RecFreq");
-        _Mic_Rec_Freq = int.Parse(GUILayout.TextArea(_Mic_Rec_Freq.ToString()));
+        _Mic_Rec_Freq = int.TryParse(GUILayout.TextArea(_Mic_Rec_Freq.ToString()), out int freq) ? freq : _Mic_Rec_Freq;
 
         GUILayout.Label("_Mic_Max_Rec_Sec");
-        _Mic_Max_Rec_Sec = int.Parse(GUILayout.TextArea(_Mic_Max_Rec_Sec.ToString()));
+        _Mic_Max_Rec_Sec = int.TryParse(GUILayout.TextArea(_Mic_Max_Rec_Sec.ToString()), out int secs) ? secs : _Mic_Max_Rec_Sec;
         GUILayout.EndHorizontal();
 
 

@@ -452,6 +452,13 @@ public class RepeatStateMachine : MonoBehaviour {
     void Speak_StateUpdate()
     {
         AudioSouceSet.GetOutputData(m_dataForCalAvgVol, 0);
+        // The peak of what plays, dragged as in CalAvgVol.
+        float sum = 0f;
+        for (int i = 0; i < m_dataForCalAvgVol.Length; i++)
+        {
+            sum = Math.Max(sum, Math.Abs(m_dataForCalAvgVol[i]));
+        }
+        _AvgVol_Dragged = _AvgVol_Dragged > sum ? Math.Max(_AvgVol_Dragged - Time.deltaTime, 0f) : sum;
 
         _Had_Ply_Secs = AudioSouceSet.time;
         // Maps the level into 0..1 between _TalkMinBound and the loudest peak heard while
@@ -533,8 +540,10 @@ public class RepeatStateMachine : MonoBehaviour {
 
     void OnDisable()
     {
-        // Disabling while already in Stop does nothing, so the reset does not run again.
+        // Disabling while already in Stop does nothing, so the reset does not run again. The
+        // microphone that Stop leaves running is ended; entering Idle starts it again.
         currentState = AnimalsStates.Stop;
+        Microphone.End(null);
     }
 
     /// <summary>

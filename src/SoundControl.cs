@@ -13,7 +13,8 @@ public class SoundControl : MonoBehaviour
 	private RuntimeAnimatorController lastanimatorcontroller;
 	
 	public FullBodyBipedIK FullIKSet;
-	private float ani_speed;
+	// The animator's normal speed until the first dance move remembers its own.
+	private float ani_speed = 1.0f;
 
 	// Use this for initialization
 	void Start ()
@@ -43,9 +44,10 @@ public class SoundControl : MonoBehaviour
 			FullIKSet.enabled = false;
 		}
 		
-		// Saved so StopSound can restore it; calling PlaySound twice without StopSound saves the
-		// dance controller instead.
-		lastanimatorcontroller = playeranimator.runtimeAnimatorController;
+		// Saved so StopSound can restore it; a second PlaySound without StopSound keeps the one
+		// saved before the dance.
+		if(playeranimator.runtimeAnimatorController != animatorcontroller)
+			lastanimatorcontroller = playeranimator.runtimeAnimatorController;
 		playeranimator.runtimeAnimatorController = animatorcontroller;
 		
 		current_tag = 0;
@@ -66,6 +68,7 @@ public class SoundControl : MonoBehaviour
 			Koreographer.Instance.GetKoreographyAtIndex(i).ResetTimings();
 		}
 		playeranimator.runtimeAnimatorController = lastanimatorcontroller;
+		playeranimator.speed = ani_speed;
 	}
 	
 	public void SetAudioClip()

@@ -65,6 +65,7 @@ public class SpeechToText : MonoBehaviour
             speechPlugin.onEndOfSpeech += onEndOfSpeech;
             speechPlugin.onError += onError;
             speechPlugin.onResults += onResults;
+            speechPlugin.onPartialResults += onPartialResults;
         }
     }
 
@@ -77,6 +78,7 @@ public class SpeechToText : MonoBehaviour
             speechPlugin.onEndOfSpeech -= onEndOfSpeech;
             speechPlugin.onError -= onError;
             speechPlugin.onResults -= onResults;
+            speechPlugin.onPartialResults -= onPartialResults;
         }
     }
 

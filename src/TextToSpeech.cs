@@ -106,7 +106,6 @@ public class TextToSpeech : MonoBehaviour
     {
 
 
-        volume = 0.7f;
         // Scaled onto 1–15 and truncated. For example, 0.7 * 15 = 10.5 gives 10.
         UpdateVolume((int)Mathf.Clamp(volume * 15f, 1f, 15f));
     }

@@ -108,12 +108,21 @@ public class WikiLoader : MonoBehaviour
         //http://en.wikipedia.org/w/api.php?action=query&prop=extracts&format=json&redirects&exintro=&titles=minas-tirit
         Debug.Log(text);
 
-        JSONNode N = JSON.Parse(text);
+        var extract = string.Empty;
+        try
+        {
+            JSONNode N = JSON.Parse(text);
 
-        // Pages are keyed by page id, so the first child is taken whatever its key.
-        var pages = N["query"]["pages"][0];
+            // Pages are keyed by page id, so the first child is taken whatever its key.
+            var pages = N["query"]["pages"][0];
 
-        var extract = pages[extract_keyword].Value;
+            extract = pages[extract_keyword].Value;
+        }
+        catch (Exception)
+        {
+            // A body that is not JSON, such as an error page, counts as no data, so the request
+            // still returns and isBusy is cleared.
+        }
 
         if (string.IsNullOrEmpty(extract))
         {

@@ -28,6 +28,7 @@ public class SpeechPlugin : MonoBehaviour
     public event Action<string> onEndOfSpeech;
     public event Action<int> onError;
     public event Action<string> onResults;
+    public event Action<string> onPartialResults;
 
     /// <summary>
     /// Host: queues a spoken line; a listening session reports it as its result. Commas are dropped, since src

@@ -76,18 +76,28 @@ public class ConversationTests : EngineTest
         Assert.Equal(listening, SpeechPlugin.IsListening);
     }
 
+    // Answers every request with an error page instead of JSON.
+    private sealed class ErrorPageServer : StandInHttpServer
+    {
+        protected override Response Handle(Request request)
+        {
+            return new Response { Status = 502, ContentType = "text/html", Body = "<html>Bad Gateway</html>" };
+        }
+    }
+
     [Theory]
     [InlineData("What is a cat?", "The cat is a small furry animal.")]
     [InlineData("Tell me about zebras", Sorry)]
+    [InlineData(null, Sorry)]
     public void EncyclopediaQuestionsAreAnsweredFromTheEncyclopedia(string question, string answer)
     {
-        EncyclopediaServer server = new EncyclopediaServer(new Dictionary<string, string> { { "Cat", "The cat is a small furry animal.\nIt likes fish." } });
+        StandInHttpServer server = question == null ? new ErrorPageServer() : new EncyclopediaServer(new Dictionary<string, string> { { "Cat", "The cat is a small furry animal.\nIt likes fish." } });
         string proxy = Environment.GetEnvironmentVariable("http_proxy");
         Environment.SetEnvironmentVariable("http_proxy", server.Start());
         try
         {
             using PetScene pet = new PetScene();
-            SpeechPlugin.Hear(question);
+            SpeechPlugin.Hear(question ?? "What is a cat?");
             Assert.True(PetScene.RunUntil(() => SpeechPlugin.IsListening && pet.Spoken.Length > 0));
             Assert.Equal(answer, pet.Spoken.Single());
             Assert.False(pet.plc.isDoAction);

@@ -63,6 +63,10 @@ public class DanceTests : EngineTest
         Assert.Equal("Polka", ui.music_name.text);
         Assert.Same(dancing, animator.runtimeAnimatorController);
         Assert.Equal(new Vector3(0, 0, 3), pet.transform.position);
+        // Paused and resumed before the first move.
+        ui.ButtonPause();
+        ui.ButtonPause();
+        Assert.Equal(1f, animator.speed);
         EngineHost.Run(0.5f);
         Assert.True(animator.GetBool("Spin"));
         Assert.False(animator.GetBool("Jump"));
@@ -85,7 +89,10 @@ public class DanceTests : EngineTest
         Assert.Equal(1f, animator.speed);
         Assert.Equal("Play", ui.buttonpause.normalSprite);
 
+        // Closed while paused.
+        ui.ButtonPause();
         ui.HideDance();
+        Assert.Equal(1f, animator.speed);
         spot.ChangeToStartPosition();
         Assert.Equal("1 1 0 1 0 Idle True 00", Looks());
         Assert.Same(idle, animator.runtimeAnimatorController);

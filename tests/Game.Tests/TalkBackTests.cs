@@ -30,12 +30,16 @@ public class TalkBackTests : EngineTest
     public void ThePetListensRecordsPlaysBackAndStopsForTheDance()
     {
         using PetScene pet = new PetScene(hasAI: false);
+        // Without AI no listener need be set.
+        pet.mic.playerLCon = null;
+        PlayerPrefs.SetFloat("Repeat_Volume", 0.5f);
         SoundControl dance = Add<SoundControl>("Dance");
         dance.targetName = "Player";
         dance.koreographer = new AudioSource[0];
 
         Assert.Equal(new[] { "LISTEN False False", "RECORD True False", "PLAY False True", "LISTEN False False" },
             Steps(() => pet.mic._Status + " " + pet.animator.GetBool("Listen") + " " + pet.animator.GetBool("Talk")));
+        Assert.Equal(0.5f, pet.mic.AudioSouceSet.volume);
 
         dance.IsDance = true;
         EngineHost.Frame();
@@ -44,6 +48,16 @@ public class TalkBackTests : EngineTest
         dance.IsDance = false;
         EngineHost.Frame();
         Assert.Equal(AIGLMicController.StatusEnum.LISTEN, pet.mic._Status);
+
+        // An action starts while recording: the pet stops listening.
+        EngineHost.Run(0.5f);
+        EngineHost.AddMicrophoneSamples(Enumerable.Repeat(0.5f, 3000).ToArray());
+        EngineHost.Run(0.1f);
+        Assert.True(pet.animator.GetBool("Listen"));
+        pet.fsm.SetVariable("Reply", 6);
+        EngineHost.Frame();
+        Assert.Equal(AIGLMicController.StatusEnum.NONE, pet.mic._Status);
+        Assert.False(pet.animator.GetBool("Listen"));
     }
 
     [Fact]
@@ -58,14 +72,18 @@ public class TalkBackTests : EngineTest
         // As UIDance.HideDance does.
         machine.currentState = RepeatStateMachine.AnimalsStates.Idle;
 
+        // The talk value follows the playback.
+        float talk = 0f;
         Assert.Equal(new[] { "Idle False False", "Listen True False", "Speak False True", "Idle False False" },
-            Steps(() => machine.currentState + " " + animator.GetBool("Listen") + " " + animator.GetBool("Talk")));
+            Steps(() => { talk = Math.Max(talk, machine._TalkValNormal); return machine.currentState + " " + animator.GetBool("Listen") + " " + animator.GetBool("Talk"); }));
+        Assert.Equal(1f, talk);
 
         // UIDance.ShowDance, then the pet is put away: the second Stop is ignored.
         machine.currentState = RepeatStateMachine.AnimalsStates.Stop;
         AudioClip clip = source.clip;
         pet.SetActive(false);
         Assert.Same(clip, source.clip);
+        Assert.False(Microphone.IsRecording(null));
         Assert.Equal(RepeatStateMachine.AnimalsStates.Idle, machine.lastState);
     }
 
