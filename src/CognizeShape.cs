@@ -66,16 +66,18 @@ public class CognizeShape : MonoBehaviour
             }
         }
 
-        // Steps backward with wraparound. From index 5 with 8 shapes it shows 4, 3, 2, 1, 0, 7.
+        // Steps back a page with wraparound: twelve back from the last shown, then one index per
+        // slot. From index 5 with 8 shapes it shows 2, 3, 4, 5, 6, 7.
+        carIndex = ((carIndex - 12) % Items.Length + Items.Length) % Items.Length;
         for (int i = 0; i < 6; i++)
         {
-            if (carIndex > 0)
+            if (carIndex < Items.Length - 1)
             {
-                carIndex--;
+                carIndex++;
             }
             else
             {
-                carIndex = Items.Length - 1;
+                carIndex = 0;
             }
             CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }

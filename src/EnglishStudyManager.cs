@@ -138,7 +138,8 @@ public class EnglishStudyManager : MonoBehaviour
 		if (wordobj != null)
 		{
 			letterPool.DespawnAll();
-			wordParent.gameObject.SetActive(false);
+			if (wordParent)
+				wordParent.gameObject.SetActive(false);
 			Destroy(wordobj);
 		}
 		string name = wordsName[wordTag];

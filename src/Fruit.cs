@@ -6,9 +6,9 @@ public class Fruit : MonoBehaviour {
 
 	void Start () {
 		GetComponent<SpriteRenderer> ().sprite = sprites [Random.Range (0, sprites.Length)];
-		// The collider radius is half the rendered width of the sprite picked above, so every
-		// fruit size gets a matching hit circle.
-		GetComponent<CircleCollider2D> ().radius = GetComponent<SpriteRenderer> ().bounds.size.x * 0.5f;
+		// The collider radius is half the width of the sprite picked above, in the fruit's own
+		// units like the radius, so every fruit size gets a matching hit circle.
+		GetComponent<CircleCollider2D> ().radius = GetComponent<SpriteRenderer> ().sprite.bounds.size.x * 0.5f;
 	}
 
 	// Update is called once per frame

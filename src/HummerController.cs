@@ -43,6 +43,8 @@ public class HummerController : MonoBehaviour {
 				
 				GameObject targetObj = hit.collider.gameObject;
 				MoleController mole = targetObj.GetComponent<MoleController>();
+				if (mole == null)
+					return;
 				bool isHitComplate = mole.Hit();
 				int targetNumber = mole.Number;
 				// Speech, hammer, shake, sound and the 10 points happen only when Hit reports

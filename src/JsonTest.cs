@@ -18,6 +18,7 @@ public class JsonTest : MonoBehaviour {
 			return null;
 
 		string jsonStr = sr.ReadToEnd();
+		sr.Close();
 		Debug.Log("json = " + jsonStr);
 		if (jsonStr.Length > 0)
 		{
@@ -36,7 +37,8 @@ public class JsonTest : MonoBehaviour {
 	{
 
 		CommanList commanlist= LoadJsonFromFile();
-		commanlist.PrintText();
+		if (commanlist != null)
+			commanlist.PrintText();
 
 	}	
 }

@@ -76,7 +76,7 @@ public class RunnerNumber : MonoBehaviour {
 
     void DestorySelf()
     {
-        DestroyImmediate(this);
+        DestroyImmediate(gameObject);
     }
 
 

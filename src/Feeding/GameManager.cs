@@ -47,7 +47,9 @@ namespace Feeding
 
 		public void StartGame () {
 			PlaySound (ButtonClick);
+			Time.timeScale = 1f;
 			Panel_Menu.SetActive (false);
+			StopCoroutine ("TimeTick");
 			StartCoroutine ("TimeTick", 1f);
 		}
 
@@ -281,8 +283,8 @@ namespace Feeding
 
 		void PauseCall () {
 			PlaySound (ButtonClick);
-			// A timeScale of 0 freezes physics and the WaitForSeconds waits. HidePause and Exit
-			// set it back to 1.
+			// A timeScale of 0 freezes physics and the WaitForSeconds waits. HidePause, StartGame,
+			// Again and Exit set it back to 1.
 			Time.timeScale = 0f;
 			Panel_Pause.SetActive (true);
 		}
@@ -295,6 +297,7 @@ namespace Feeding
 
 		public void Again () {
 			PlaySound (ButtonClick);
+			Time.timeScale = 1f;
 			SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
 		}
 

@@ -45,6 +45,7 @@ public class CommandFileTests : EngineTest
                 File.WriteAllText(path, content);
             }
             Assert.Null(JsonTest.LoadJsonFromFile());
+            Add<JsonTest>("JsonTest").ButtonClicked();
         }
         finally
         {

@@ -54,7 +54,7 @@ public class EnglishWordsTests : EngineTest
     {
         using (Spoken said = new Spoken())
         {
-            EnglishStudyManager esm = Lesson("Talking Cat", "PlayerCat", "Cat", "Apple");
+            EnglishStudyManager esm = Lesson("Talking Cat", "PlayerCat", "Cat", "Apple", "Ball");
             EngineHost.Frame();
             StudyEnglishPlayer pet = Object.FindObjectOfType<StudyEnglishPlayer>();
             Assert.Equal("CAT", Letters("3"));
@@ -91,6 +91,9 @@ public class EnglishWordsTests : EngineTest
             Assert.NotNull(GameObject.Find("Apple(Clone)"));
             EngineHost.Run(3f);
             Assert.Equal("Cat|Apple", said.Take());
+            // No container for four letters: only the model shows.
+            esm.ShowNextWord();
+            EngineHost.Run(3f);
             esm.ShowNextWord();
             Assert.Equal("CAT", Letters("3"));
         }
@@ -129,9 +132,10 @@ public class EnglishWordsTests : EngineTest
             Assert.True(Vector3.Distance(new Vector3(0, 1, 3.5f), item.transform.localPosition) < 0.01f);
 
             GameObject go = item.gameObject;
-            EngineHost.Run(3.1f);
-            Assert.Equal(Vector3.zero, go.transform.localScale);
-            Assert.Null(go.GetComponent<RunnerNumber>());
+            EngineHost.Run(2f);
+            Assert.InRange(go.transform.localScale.x, 0.01f, 0.1f);
+            EngineHost.Run(1.1f);
+            Assert.True(go == null);
         }
     }
 

@@ -218,12 +218,18 @@ public class FeedingTests : EngineTest
     [InlineData("Panel_HighScore", "Panel_Menu")]
     [InlineData("Panel_Menu", "SmallGamesScene")]
     [InlineData("Panel_Lose", "Feeding")]
+    [InlineData("Panel_Pause", "Feeding")]
     [InlineData(null, "Panel_Pause")]
     public void EscapeWalksThePanelsBack(string open, string expected)
     {
         Build();
         game.Panel_Menu.SetActive(false);
-        if (open != null)
+        if (open == "Panel_Pause")
+        {
+            game.ShowPause();
+            EngineHost.Frame();
+        }
+        else if (open != null)
         {
             ((GameObject)typeof(Feeding.GameManager).GetField(open).GetValue(game)).SetActive(true);
         }
@@ -240,7 +246,21 @@ public class FeedingTests : EngineTest
         {
             Assert.True(game == null);
             Assert.Equal(expected, SceneManager.GetActiveScene().name);
+            Assert.Equal(1f, Time.timeScale);
         }
+    }
+
+    [Fact]
+    public void AGameStartedFromTheMenuAfterPauseRunsItsTimerOnce()
+    {
+        Build();
+        EngineHost.Click(startButton.gameObject);
+        game.ShowPause();
+        EngineHost.Frame();
+        game.PauseBack();
+        EngineHost.Click(startButton.gameObject);
+        EngineHost.Run(2.1f);
+        Assert.Equal("<color=#FFFFFFFF>43</color>", game.timeText.text);
     }
 
     [Fact]

@@ -39,7 +39,9 @@ public class LearningBrowserTests : EngineTest
         Assert.False(tts.IsSpeaking());
         Assert.Equal("Star Triangle Circle Diamond Heart Oval", Names(shapes.CurrentItems));
         shapes.negativeCarIndex();
-        Assert.Equal("Heart Diamond Circle Triangle Star Square", Names(shapes.CurrentItems));
+        Assert.Equal("Circle Diamond Heart Oval Rectangle Square", Names(shapes.CurrentItems));
+        shapes.negativeCarIndex();
+        Assert.Equal("Heart Oval Rectangle Square Star Triangle", Names(shapes.CurrentItems));
         EngineHost.Frame();
         Assert.Equal(6, Object.FindObjectsOfType(typeof(GameObject)).Count(o => o.name.EndsWith("(Clone)")));
 

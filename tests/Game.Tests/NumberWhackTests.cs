@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,17 @@ public class NumberWhackTests : EngineTest
         EngineHost.Run(1f);
 
         using Spoken said = new Spoken();
+        // A tap on the ground first: no mole, nothing happens.
+        StringWriter log = new StringWriter();
+        TextWriter err = System.Console.Error;
+        System.Console.SetError(log);
+        EngineHost.SetRaycastHit(Add<BoxCollider>("Ground"), Vector3.zero);
+        EngineHost.SetMouseButton(0, true);
+        EngineHost.Frame();
+        EngineHost.SetMouseButton(0, false);
+        EngineHost.Frame();
+        System.Console.SetError(err);
+        Assert.DoesNotContain("Exception", log.ToString());
         EngineHost.SetRaycastHit(mole.GetComponent<BoxCollider>(), mole.transform.position);
         EngineHost.SetMouseButton(0, true);
         EngineHost.Frame();
