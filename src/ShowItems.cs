@@ -70,16 +70,18 @@ public class ShowItems : MonoBehaviour
             }
         }
 
-        // Steps backward with wraparound. From index 5 with 10 items it shows 4, 3, 2, 1, 0, 9.
+        // Steps back a page with wraparound: twelve back from the last shown, then one index per
+        // slot. From index 5 with 10 items it shows 4–9.
+        carIndex = ((carIndex - 12) % Items.Length + Items.Length) % Items.Length;
         for (int i = 0; i < 6; i++)
         {
-            if (carIndex > 0)
+            if (carIndex < Items.Length - 1)
             {
-                carIndex--;
+                carIndex++;
             }
             else
             {
-                carIndex = Items.Length - 1;
+                carIndex = 0;
             }
             CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }

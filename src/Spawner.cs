@@ -11,6 +11,7 @@ public class Spawner : MonoBehaviour {
 	public Feeding.GameManager gameManager;
 
 	public void StartGame () {
+		StopCoroutine("Generator");
 		StartCoroutine("Generator");
 	}
 

@@ -1,15 +1,9 @@
 // Stand-in for Unity's engine (UnityEngine.Renderer): a stand-in that holds its material; no rendering.
-// Bounds are a unit box at the object's position, scaled by its local scale.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
         private Material currentMaterial;
-
-        public Bounds bounds
-        {
-            get { return new Bounds(transform.position, transform.localScale); }
-        }
 
         /// <summary>The renderer's material; a blank one is made on first read when none was set.</summary>
         public Material material

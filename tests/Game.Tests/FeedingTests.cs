@@ -122,6 +122,7 @@ public class FeedingTests : EngineTest
         EngineHost.Run(2.1f);
         Assert.Equal("<color=#FFFFFFFF>43</color>", game.timeText.text);
         Assert.Equal(1, Count("Fruit(Clone)"));
+        Assert.Equal(1, Count("Fruit(Clone)"));
 
         // The dragon heads for the pointer at ten times the gap, and stops at its edge.
         EngineHost.MousePosition = new Vector3(640 + 30, 360, 10);
@@ -261,6 +262,7 @@ public class FeedingTests : EngineTest
         EngineHost.Click(startButton.gameObject);
         EngineHost.Run(2.1f);
         Assert.Equal("<color=#FFFFFFFF>43</color>", game.timeText.text);
+        Assert.Equal(1, Count("Fruit(Clone)"));
     }
 
     [Fact]

@@ -71,7 +71,7 @@ public class LearningBrowserTests : EngineTest
         items.positiveCarIndex();
         Assert.Equal("A B C A B C", Names(items.CurrentItems));
         items.negativeCarIndex();
-        Assert.Equal("B A C B A C", Names(items.CurrentItems));
+        Assert.Equal("A B C A B C", Names(items.CurrentItems));
         Assert.True(tts.IsSpeaking());
 
         items.BackToSelect();
