@@ -122,6 +122,7 @@ public class FeedingTests : EngineTest
         EngineHost.Run(2.1f);
         Assert.Equal("<color=#FFFFFFFF>43</color>", game.timeText.text);
         Assert.Equal(1, Count("Fruit(Clone)"));
+        Assert.Equal(1, Count("Fruit(Clone)"));
 
         // The dragon heads for the pointer at ten times the gap, and stops at its edge.
         EngineHost.MousePosition = new Vector3(640 + 30, 360, 10);
@@ -218,12 +219,18 @@ public class FeedingTests : EngineTest
     [InlineData("Panel_HighScore", "Panel_Menu")]
     [InlineData("Panel_Menu", "SmallGamesScene")]
     [InlineData("Panel_Lose", "Feeding")]
+    [InlineData("Panel_Pause", "Feeding")]
     [InlineData(null, "Panel_Pause")]
     public void EscapeWalksThePanelsBack(string open, string expected)
     {
         Build();
         game.Panel_Menu.SetActive(false);
-        if (open != null)
+        if (open == "Panel_Pause")
+        {
+            game.ShowPause();
+            EngineHost.Frame();
+        }
+        else if (open != null)
         {
             ((GameObject)typeof(Feeding.GameManager).GetField(open).GetValue(game)).SetActive(true);
         }
@@ -240,7 +247,22 @@ public class FeedingTests : EngineTest
         {
             Assert.True(game == null);
             Assert.Equal(expected, SceneManager.GetActiveScene().name);
+            Assert.Equal(1f, Time.timeScale);
         }
+    }
+
+    [Fact]
+    public void AGameStartedFromTheMenuAfterPauseRunsItsTimerOnce()
+    {
+        Build();
+        EngineHost.Click(startButton.gameObject);
+        game.ShowPause();
+        EngineHost.Frame();
+        game.PauseBack();
+        EngineHost.Click(startButton.gameObject);
+        EngineHost.Run(2.1f);
+        Assert.Equal("<color=#FFFFFFFF>43</color>", game.timeText.text);
+        Assert.Equal(1, Count("Fruit(Clone)"));
     }
 
     [Fact]
