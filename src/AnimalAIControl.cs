@@ -87,7 +87,7 @@ public class AnimalAIControl : MonoBehaviour {
 						endPosition = Move_Pos;
 						MoveTarget.transform.position = endPosition;                     
 
-						if (Vector3.Distance (transform.position, endPosition) > 0.8f) {
+						if (Vector3.Distance (P_Cat.transform.position, endPosition) > 0.8f) {
 							OnMove_Flag = true;
 							MoveTarget_MoveFlag = true; 
 							SpeedPattern();

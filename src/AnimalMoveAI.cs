@@ -89,7 +89,7 @@ public class AnimalMoveAI : MonoBehaviour {
 						endPosition = Move_Pos;
 						MoveTarget.transform.localPosition = endPosition;                     
 
-						if (Vector3.Distance (transform.localPosition, endPosition) > 0.8f) {
+						if (Vector3.Distance (P_Cat.transform.localPosition, endPosition) > 0.8f) {
 							OnMove_Flag = true;
 							MoveTarget_MoveFlag = true; 
 							SpeedPattern();

@@ -24,9 +24,14 @@ public class ClickTrigger : MonoBehaviour {
         EventTrigger.Entry Movetouch = new EventTrigger.Entry { eventID = EventTriggerType.Drag };
         Movetouch.callback.AddListener(touchmoveCallBack);
 
+        // A drag released off the object sends no click, so the drag's end clears the flag too.
+        EventTrigger.Entry Movetouch2 = new EventTrigger.Entry { eventID = EventTriggerType.EndDrag };
+        Movetouch2.callback.AddListener(data => ismove = false);
+
         EventTrigger trigger = gameObject.AddComponent<EventTrigger>();
         trigger.triggers.Add(ClickMouse);
         trigger.triggers.Add(Movetouch);
+        trigger.triggers.Add(Movetouch2);
         Is_Start_AfterToilet = false;
         // Taps are ignored until Delay_Time seconds after Start.
         StartCoroutine(WaitToClick());

@@ -96,14 +96,18 @@ public class Farm : MonoBehaviour
 
     private void ResetNextFieldSignPoaision(int _num)
     {
-        // Requires a field at index _num.
+        // With every field unlocked there is no next field, and the sign is hidden.
+        nextfarmfieldsige.gameObject.SetActive(_num < farmfieid.Length);
+        if (_num >= farmfieid.Length) return;
         nextfarmfieldsige.parent = farmfieid[_num].transform;
         nextfarmfieldsige.localPosition = Vector3.zero;
     }
 
     public void OpenNewField()
     {
-        // Each field costs 90 experience. For example, 95 leaves 5.
+        // Each field costs 90 experience. For example, 95 leaves 5. With every field unlocked
+        // nothing opens and nothing is spent.
+        if (PlayerPrefsKey.GetFameFieldUnLockNum() >= farmfieid.Length) return;
         if (PlayerPrefsKey.GetFameExpNum() < 90)
         {
             uifarm.CanBeReclanimed();

@@ -120,6 +120,7 @@ public partial class MobileAdsManager : MonoBehaviour {
     public void OnDestroy()
     {
         banner.OnLoadedAction -= OnBannerLoadedAction;
+        GoogleMobileAd.OnAdInAppRequest -= OnAdInAppRequest;
         HideBannerAds();
     }
 

@@ -11,8 +11,8 @@ public partial class MobileAdsManager
     //Video Ads is available
     public bool isVideoAdReady()
     {
-        // IsReady with no argument checks the default placement, not "video".
-        return UnityEngine.Advertisements.Advertisement.IsReady();
+        // Checks the "video" placement, the one ShowAd shows.
+        return UnityEngine.Advertisements.Advertisement.IsReady("video");
     }
 
     //Show Video Ads
@@ -42,7 +42,7 @@ public partial class MobileAdsManager
 
     public bool isRewardedAdReady()
     {
-        // Checks the default placement, as isVideoAdReady does, not "rewardedVideo" by name.
-        return UnityEngine.Advertisements.Advertisement.IsReady();
+        // Checks the "rewardedVideo" placement, the one ShowRewardedAd shows.
+        return UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo");
     }
 }

@@ -289,11 +289,11 @@ public class PlayerPrefsKey {
     }
     public static void SetFameExpNum(float _typetag)
     {
-        PlayerPrefs.SetFloat(FarmFieldTypeNum, _typetag);
+        PlayerPrefs.SetFloat(FarmFieldExpNum, _typetag);
     }
     public static float GetFameExpNum()
     {
-        return PlayerPrefs.GetFloat(FarmFieldTypeNum, 100f);
+        return PlayerPrefs.GetFloat(FarmFieldExpNum, 100f);
     }
     public static void SetFameFieldPlantNum(int _planttag, int _plantnum)
     {

@@ -45,8 +45,8 @@ public class TouchMoveZoneTrigger :TouchMoveTrigger {
 		snapositon.Set (transform.position.x, _snap_mouse_position.y, _snap_mouse_position.z);
 		transform.position = snapositon;
 
-		// Storing the clamped point means dragging past an edge then back moves at once.
-		last_position = _snap_mouse_position;
+		// Storing the pointer's point keeps the grab offset; dragging past an edge then back moves at once.
+		last_position = GetMousePositionToWorldPosition ();
 
 		TouchMoveMethed ();
 

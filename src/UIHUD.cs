@@ -168,8 +168,8 @@ public class UIHUD : MonoBehaviour {
     }
 
     /// <summary>
-    /// Polls every 0.2 s until the fill equals the target exactly, which happens only if the tween
-    /// ends on exactly to. It then holds 0.5 s before fading the label out.
+    /// Polls every 0.2 s until the fill's tween has ended, also when it ends a rounding off the
+    /// target or a newer tween took it over. It then holds 0.5 s before fading the label out.
     /// </summary>
     IEnumerator ChangeLabelValue(Transform _button, float _next_value)
     {
@@ -180,7 +180,7 @@ public class UIHUD : MonoBehaviour {
         while (true)
         {
             _label.text = (int)(_sprite.fillAmount * 100f) + "%";
-            if (_sprite.fillAmount == _next_value)
+            if (!_button.GetComponent<TweenFill>().enabled)
             {
                 break;
             }
@@ -283,7 +283,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (outdoor_camera)
         {
-            if (outdoor_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (outdoor_camera.GetComponentInChildren<LivingRoomCameraController>())
             {
                 outdoor_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -292,7 +292,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (livingroom_camera)
         {
-            if (livingroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (livingroom_camera.GetComponentInChildren<LivingRoomCameraController>())
             {
                 livingroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -306,7 +306,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (bedroom_camera)
         {
-            if (bedroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (bedroom_camera.GetComponentInChildren<LivingRoomCameraController>())
             {
                 bedroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -317,7 +317,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (kitchen_camera)
         {
-            if (kitchen_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (kitchen_camera.GetComponentInChildren<LivingRoomCameraController>())
             {
                 kitchen_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }
@@ -326,7 +326,7 @@ public class UIHUD : MonoBehaviour {
         }
         if (bathroom_camera)
         {
-            if (bathroom_camera.GetComponentInChildren<LivingRoomCameraController>().gameObject.activeSelf)
+            if (bathroom_camera.GetComponentInChildren<LivingRoomCameraController>())
             {
                 bathroom_camera.GetComponentInChildren<LivingRoomCameraController>().MoveInitPostionIm();
             }

@@ -94,6 +94,7 @@ public class ZooAnimalController : MonoBehaviour {
         CameraMove.DORotateQuaternion(CameraDefault.rotation,2f).OnComplete(SetMoveEnd);
     }
 	public void ClosePhoto(){
+		Destroy (tempTexture);
 		tempTexture = null;
 		tempBytes = null;
 		MenuPanel.SetActive (true);

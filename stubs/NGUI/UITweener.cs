@@ -61,9 +61,9 @@ public abstract class UITweener : MonoBehaviour
     /// <summary>Applies the value at factor f (0..1).</summary>
     protected abstract void Sample(float f);
 
-    /// <summary>from * (1 - f) + to * f, exactly to at f = 1 and from at f = 0.</summary>
+    /// <summary>from + (to - from) * f, as Mathf.Lerp: at f = 1 it may miss to by a rounding.</summary>
     protected static float Lerp(float from, float to, float f)
     {
-        return from * (1f - f) + to * f;
+        return from + (to - from) * f;
     }
 }

@@ -167,13 +167,13 @@ namespace UnityEngine
             return found.Length > 0 ? found[0] : default(T);
         }
 
-        /// <summary>Components on this object, active or not, and on its active descendants.</summary>
+        /// <summary>Components on this object and its descendants (depth first), active objects only.</summary>
         public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
             foreach (GameObject go in Subtree())
             {
-                if (go == this || go.ActiveSelfChain())
+                if (go.ActiveSelfChain())
                 {
                     found.AddRange(go.GetComponents<T>());
                 }

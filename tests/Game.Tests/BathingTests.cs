@@ -127,6 +127,25 @@ public class BathingTests : EngineTest
         Assert.False(washing.activeSelf);
     }
 
+    // A piece grabbed 0.2 above its pivot keeps that offset while dragged.
+    [Fact]
+    public void ADraggedPieceKeepsItsGrabOffset()
+    {
+        GameObject go = new GameObject("Sponge");
+        go.transform.position = new Vector3(0, 0, 2);
+        go.AddComponent<TouchMoveZoneTrigger>();
+        EngineHost.Frame();
+        for (int i = 0; i <= 2; i++)
+        {
+            EngineHost.MousePosition = new Vector3(640, 380 + 20 * i, 0);
+            if (i == 0)
+                EngineHost.Pointer(go, EventTriggerType.BeginDrag);
+            else
+                Drag(go, 1);
+        }
+        Assert.Equal(0.4f, go.transform.position.y, 3);
+    }
+
     [Fact]
     public void TheToothbrushJumpsToTheMouthBrushesWithinItsZoneAndJumpsBack()
     {

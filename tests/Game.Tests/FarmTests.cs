@@ -100,6 +100,23 @@ public class FarmTests : EngineTest
         Assert.True(fields[2].nextfield.activeSelf);
     }
 
+    // The last field opens like the others; then the sign goes and no further field opens or costs.
+    [Fact]
+    public void TheLastFieldOpensAndThenNoMore()
+    {
+        PlayerPrefs.SetInt("FarmFieldUnLuckNum", 2);
+        Farm farm = Scene(out FarmField[] fields);
+        farm.OpenNewField();
+        EngineHost.Run(2.5f);
+        Assert.False(fields[2].lockfield.activeSelf);
+        Assert.False(farm.openfarmfield.gameObject.activeSelf || farm.nextfarmfieldsige.gameObject.activeSelf);
+
+        farm.ChangeCurrentExp(100f);
+        farm.OpenNewField();
+        Assert.Equal(1f, ui.expprogress.value);
+        Assert.Equal(3, PlayerPrefsKey.GetFameFieldUnLockNum());
+    }
+
     [Theory]
     [InlineData(10f, true)]
     [InlineData(9f, false)]

@@ -19,7 +19,9 @@ public class HudRoomsTests : EngineTest
         new GameObject("SpriteProgressBg").transform.parent = button;
         Fill("SpriteProgress").transform.parent = button;
         UILabel label = Add<UILabel>("CurrentValue");
-        label.gameObject.AddComponent<TweenAlpha>().enabled = false;
+        TweenAlpha fade = label.gameObject.AddComponent<TweenAlpha>();
+        fade.enabled = false;
+        fade.to = 0;
         label.transform.parent = button;
         return button;
     }
@@ -113,6 +115,11 @@ public class HudRoomsTests : EngineTest
         Assert.Equal("1", hud.current_level.text);
         Assert.Equal(0.2f, hud.pro_currentExp.fillAmount, 3);
         Assert.Equal("200", coins.text);
+
+        // The label fades when the bar's tween ends, though its last step misses 0.05 by a rounding.
+        pet.ChangeValueHappy(-15);
+        EngineHost.Run(4);
+        Assert.Equal(0, hud.button_outdoor.Find("CurrentValue").GetComponent<UILabel>().alpha);
 
         hud.OpenBedRoomScene();
         Assert.Equal(1, GoogleMobileAd.InterstitialsShown);

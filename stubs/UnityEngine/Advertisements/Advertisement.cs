@@ -38,11 +38,6 @@ namespace UnityEngine.Advertisements
             initializedGameId = gameId;
         }
 
-        public static bool IsReady()
-        {
-            return hostReady;
-        }
-
         public static bool IsReady(string placementId)
         {
             return hostReady;
