@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>J7: the shower's foam, the nozzle that rinses it, the bath that StateTrigger runs, and the toothbrush.</summary>
+/// <summary>The shower's foam, the nozzle that rinses it, the bath that StateTrigger runs, and the toothbrush.</summary>
 public class BathingTests : EngineTest
 {
     readonly BoxCollider pet;

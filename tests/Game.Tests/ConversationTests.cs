@@ -5,7 +5,7 @@ using Services;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J4: the pet answers what the recognizer hears (PlayerListenController with SpeechToText, TextToSpeech, BaiduSTT).</summary>
+/// <summary>The pet answers what the recognizer hears (PlayerListenController with SpeechToText, TextToSpeech, BaiduSTT).</summary>
 public class ConversationTests : EngineTest
 {
     private const string Sorry = "Sorry, I do not understand what you're saying!";

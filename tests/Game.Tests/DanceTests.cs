@@ -4,7 +4,7 @@ using SonicBloom.Koreo;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10: the living room's dance: UIDance, SoundControl's Koreographer tracks and the dance spot.</summary>
+/// <summary>The living room's dance: UIDance, SoundControl's Koreographer tracks and the dance spot.</summary>
 public class DanceTests : EngineTest
 {
     static AudioSource Track(string name, string move)

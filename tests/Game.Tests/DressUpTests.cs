@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J9: the dress screen's preview and confirm, and the saved dress on the pet that blinks.</summary>
+/// <summary>The dress screen's preview and confirm, and the saved dress on the pet that blinks.</summary>
 public class DressUpTests : EngineTest
 {
     readonly Material[] dresses = { new Material(), new Material(), new Material() };

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J6: the kitchen's food spawners, the taps and drags that feed the pet, and the reaction family.</summary>
+/// <summary>The kitchen's food spawners, the taps and drags that feed the pet, and the reaction family.</summary>
 public class PetFeedingTests : EngineTest
 {
     readonly AudioSource audio;

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J8: putting the pet to bed with a tap, and the toys tidied away before sleep.</summary>
+/// <summary>Putting the pet to bed with a tap, and the toys tidied away before sleep.</summary>
 public class SleepTests : EngineTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J3: the pet repeats what the child says (AIGLIptController with AIGLMicController, and RepeatStateMachine).</summary>
+/// <summary>The pet repeats what the child says (AIGLIptController with AIGLMicController, and RepeatStateMachine).</summary>
 public class TalkBackTests : EngineTest
 {
     // Runs 120 frames with a loud sound before the 16th, noting each change of the state.
