@@ -38,7 +38,7 @@ public class AnimalAIControl : MonoBehaviour {
 	public float step;
 	private Vector3 CatPos;
 	public Vector3 EZAHYOU;
-	float UpdateSpeed;	
+	float IdleTime;	
 	// Use this for initialization
 	void Start () {
 		// Inspector limits are overwritten with half the area's scale. A scale of 3 by 4 gives x
@@ -75,9 +75,9 @@ public class AnimalAIControl : MonoBehaviour {
 
                 // The idle timer runs only while not walking. After more than 4 seconds it resets
                 // and a new target is picked.
-                UpdateSpeed += Time.deltaTime;
-				if (UpdateSpeed > 4f) {
-					UpdateSpeed = 0;
+                IdleTime += Time.deltaTime;
+				if (IdleTime > 4f) {
+					IdleTime = 0;
 		          
 					float probability = 0.1f;
 		            

@@ -38,7 +38,7 @@ public class AnimalMoveAI : MonoBehaviour {
 	public float step;
 	private Vector3 CatPos;
 	public Vector3 EZAHYOU;
-	float UpdateSpeed;	
+	float IdleTime;	
 	// Use this for initialization
 	void Start () {
 		// Half the area's scale on each axis. A scale of 3 by 4 gives ±1.5 on x and ±2 on z around
@@ -77,9 +77,9 @@ public class AnimalMoveAI : MonoBehaviour {
 
                 // Counts idle time only while not walking. Past 4 seconds it resets and a new
                 // target is chosen.
-                UpdateSpeed += Time.deltaTime;
-				if (UpdateSpeed > 4f) {
-					UpdateSpeed = 0;
+                IdleTime += Time.deltaTime;
+				if (IdleTime > 4f) {
+					IdleTime = 0;
 		          
 					float probability = 0.1f;
 		            

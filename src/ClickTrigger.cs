@@ -10,7 +10,7 @@ using UnityEngine.Events;
 public class ClickTrigger : MonoBehaviour {
     public PLayerReactionCollection playreactioncollection;
     public bool ClickIsMove;
-    bool Is_Start_AfterToilet;
+    bool Is_Start_AfterDelay;
     public float Delay_Time;
     bool ismove;
     // Use this for initialization
@@ -32,17 +32,17 @@ public class ClickTrigger : MonoBehaviour {
         trigger.triggers.Add(ClickMouse);
         trigger.triggers.Add(Movetouch);
         trigger.triggers.Add(Movetouch2);
-        Is_Start_AfterToilet = false;
+        Is_Start_AfterDelay = false;
         // Taps are ignored until Delay_Time seconds after Start.
         StartCoroutine(WaitToClick());
     }
     IEnumerator WaitToClick() {
         yield return new WaitForSeconds(Delay_Time);
-        Is_Start_AfterToilet = true;
+        Is_Start_AfterDelay = true;
     }
     void Click(BaseEventData _data) {
         if (PlayerPrefsKey.IsMouseOverUI) return;
-		if (Is_Start_AfterToilet == false) return;
+		if (Is_Start_AfterDelay == false) return;
         // The PointerClick that ends a drag is swallowed because TouchMove has set ismove.
         if (!ismove)
         {

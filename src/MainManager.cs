@@ -8,10 +8,10 @@ public class MainManager : MonoBehaviour {
 	public Text highScoreText;
 
 	void Start () {
-		int cds = PlayerPrefs.GetInt ("highScore");
+		int highScore = PlayerPrefs.GetInt ("highScore");
 
 		// Appends the saved score to the label's existing text. A missing key reads as 0.
-		highScoreText.text = highScoreText.text + cds.ToString ();
+		highScoreText.text = highScoreText.text + highScore.ToString ();
 
 		if (debugModeEnable == true) {
 			debugConsoleText.text = "console: debug mode -";

@@ -104,14 +104,14 @@ public class PlayerPrefsKey {
     /// </summary>
     public static void AddGameCoins(int Coins)
     {
-        int num = GetGameCoins() + Coins;
-        if (num < 0)
+        int balance = GetGameCoins() + Coins;
+        if (balance < 0)
         {
             PlayerPrefs.SetInt("GameCoins", 0);
         }
         else {
 
-            PlayerPrefs.SetInt("GameCoins", num);
+            PlayerPrefs.SetInt("GameCoins", balance);
         }
         // The coin label is refreshed only while the outdoor UI exists.
         if (OutDoorUIController.instance)
@@ -176,8 +176,7 @@ public class PlayerPrefsKey {
     {
         // Only a stored 1 reads as true. GetGameGuideIsUse and GetFameIsUse instead treat any
         // nonzero value as true.
-        int num = PlayerPrefs.GetInt(PlayerStateIsSleep, 0);
-        if (num == 1)
+        if (PlayerPrefs.GetInt(PlayerStateIsSleep, 0) == 1)
         {
             return true;
         }
@@ -297,10 +296,10 @@ public class PlayerPrefsKey {
     }
     public static void SetFameFieldPlantNum(int _planttag, int _plantnum)
     {
-        int a = GetFameFieldPlantNum(_planttag) + _plantnum;
+        int plantCount = GetFameFieldPlantNum(_planttag) + _plantnum;
         // Plant counts are clamped at 0. The key is the suffix followed by the plant tag number.
-        if (a < 0) a = 0;
-        PlayerPrefs.SetInt(FarmFieldPlantNum +_planttag.ToString(), a);
+        if (plantCount < 0) plantCount = 0;
+        PlayerPrefs.SetInt(FarmFieldPlantNum +_planttag.ToString(), plantCount);
     }
     public static int GetFameFieldPlantNum(int _planttag)
     {
@@ -313,12 +312,12 @@ public class PlayerPrefsKey {
     public static int getSurplusTimeCount()
     {
         int surplusTime = 0;
-        int lastMonth = System.DateTime.Now.Month;
-        int lastDay = System.DateTime.Now.Day;
-        int lastHour = System.DateTime.Now.Hour;
-        int lastMinute = System.DateTime.Now.Minute;
-        int lastSecond = System.DateTime.Now.Second;
-        int nowTime = timeChangeToSecond(lastDay, lastHour, lastMinute, lastSecond);
+        int nowMonth = System.DateTime.Now.Month;
+        int nowDay = System.DateTime.Now.Day;
+        int nowHour = System.DateTime.Now.Hour;
+        int nowMinute = System.DateTime.Now.Minute;
+        int nowSecond = System.DateTime.Now.Second;
+        int nowTime = timeChangeToSecond(nowDay, nowHour, nowMinute, nowSecond);
 
         string exitTime = PlayerPrefsKey.GetGameExitTimeData();
         string[] arr = exitTime.Split('-');
@@ -328,7 +327,7 @@ public class PlayerPrefsKey {
 
         int preMon = int.Parse(arr[0]);
         int preTime = int.Parse(arr[1]);
-        if (lastMonth != preMon)
+        if (nowMonth != preMon)
             surplusTime = 10000;
         else
             surplusTime = (nowTime - preTime) / 60;
@@ -351,8 +350,7 @@ public class PlayerPrefsKey {
     public static int timeChangeToSecond(int day, int hour, int minute, int second)
     {
         // Day 31 at 23:59:59 gives 2764799, well inside int range.
-        int dayValue = second + minute * 60 + hour * 3600 + day * (24 * 3600);
-        return dayValue;
+        return second + minute * 60 + hour * 3600 + day * (24 * 3600);
     }
     public static string previousSceneName = "SceneLivingRoom";
     public static bool IsFirstLoad = true;

@@ -220,22 +220,22 @@ public class RepeatStateMachine : MonoBehaviour {
             AudioSouceSet.clip.GetData(m_dataForCalAvgVol, posStart);
         }
        
-        float sum = 0f;
+        float peak = 0f;
 
 		// With 100 or fewer usable samples the peak stays 0.
 		if (posEnd > 100)
         {
             for (int i = 0; i < posEnd; i++)
             {
-                if (sum < Math.Abs(m_dataForCalAvgVol[i]))
+                if (peak < Math.Abs(m_dataForCalAvgVol[i]))
                 {
-                    sum = Math.Abs(m_dataForCalAvgVol[i]);
+                    peak = Math.Abs(m_dataForCalAvgVol[i]);
                 }
             }
         }
 		
         //计算衰减值
-        if (_AvgVol_Dragged > sum)
+        if (_AvgVol_Dragged > peak)
         {
              // The smoothed level falls by 1 per second while it is above the new peak and jumps
              // up at once otherwise. At 30 fps it drops about 0.033 per frame.
@@ -243,7 +243,7 @@ public class RepeatStateMachine : MonoBehaviour {
         }
         else
         {
-             _AvgVol_Dragged = sum;
+             _AvgVol_Dragged = peak;
         }
 
         if (_AvgVol_Dragged < 0.0f)
@@ -251,7 +251,7 @@ public class RepeatStateMachine : MonoBehaviour {
             _AvgVol_Dragged = 0.0f;
         }
 
-        _AvgVol = sum;
+        _AvgVol = peak;
 
         return _AvgVol;
     }
@@ -453,12 +453,12 @@ public class RepeatStateMachine : MonoBehaviour {
     {
         AudioSouceSet.GetOutputData(m_dataForCalAvgVol, 0);
         // The peak of what plays, dragged as in CalAvgVol.
-        float sum = 0f;
+        float peak = 0f;
         for (int i = 0; i < m_dataForCalAvgVol.Length; i++)
         {
-            sum = Math.Max(sum, Math.Abs(m_dataForCalAvgVol[i]));
+            peak = Math.Max(peak, Math.Abs(m_dataForCalAvgVol[i]));
         }
-        _AvgVol_Dragged = _AvgVol_Dragged > sum ? Math.Max(_AvgVol_Dragged - Time.deltaTime, 0f) : sum;
+        _AvgVol_Dragged = _AvgVol_Dragged > peak ? Math.Max(_AvgVol_Dragged - Time.deltaTime, 0f) : peak;
 
         _Had_Ply_Secs = AudioSouceSet.time;
         // Maps the level into 0..1 between _TalkMinBound and the loudest peak heard while

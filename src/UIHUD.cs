@@ -145,10 +145,10 @@ public class UIHUD : MonoBehaviour {
     /// Duration scales with the change. A stat going from 0.8 to 0.5 takes 3 s, and the level bar
     /// going from 0.2 to 0.6 takes 2 s. No change gives zero duration.
     /// </summary>
-    void ChangeValue(Transform _button, float _current_value, float _next_value,bool _is_level = false)
+    void ChangeValue(Transform _progress, float _current_value, float _next_value,bool _is_level = false)
     {
 
-        TweenFill change_value = _button.GetComponent<TweenFill>();
+        TweenFill change_value = _progress.GetComponent<TweenFill>();
         change_value.enabled = true;
         change_value.from = _current_value;
         change_value.to = _next_value;
@@ -163,7 +163,7 @@ public class UIHUD : MonoBehaviour {
         if (!_is_level)
         {
 
-            StartCoroutine(ChangeLabelValue(_button, _next_value));
+            StartCoroutine(ChangeLabelValue(_progress, _next_value));
         }
     }
 
@@ -171,28 +171,28 @@ public class UIHUD : MonoBehaviour {
     /// Polls every 0.2 s until the fill's tween has ended, also when it ends a rounding off the
     /// target or a newer tween took it over. It then holds 0.5 s before fading the label out.
     /// </summary>
-    IEnumerator ChangeLabelValue(Transform _button, float _next_value)
+    IEnumerator ChangeLabelValue(Transform _progress, float _next_value)
     {
-        UILabel _label = _button.parent.Find("CurrentValue").GetComponent<UILabel>();
+        UILabel _label = _progress.parent.Find("CurrentValue").GetComponent<UILabel>();
         _label.gameObject.SetActive(true);
         _label.alpha = 1f;
-        UISprite _sprite = _button.GetComponent<UISprite>();
+        UISprite _sprite = _progress.GetComponent<UISprite>();
         while (true)
         {
             _label.text = (int)(_sprite.fillAmount * 100f) + "%";
-            if (!_button.GetComponent<TweenFill>().enabled)
+            if (!_progress.GetComponent<TweenFill>().enabled)
             {
                 break;
             }
             yield return waitsecond;
         }
         yield return new WaitForSeconds(0.5f);
-        TweenAlpha my = _label.GetComponent<TweenAlpha>();
+        TweenAlpha _fade = _label.GetComponent<TweenAlpha>();
 
-        my.enabled = true;
-        my.style = UITweener.Style.Once;
-        my.ResetToBeginning();
-        my.PlayForward();
+        _fade.enabled = true;
+        _fade.style = UITweener.Style.Once;
+        _fade.ResetToBeginning();
+        _fade.PlayForward();
     }
     public void OnFinshTextValueChange(GameObject _obj)
     {
