@@ -415,7 +415,7 @@ public class AIGLMicController : MonoBehaviour
     /// </summary>
     private void InitAudioSouce()
     {
-        SetAudioSourceVolume(PlayerPrefs.GetFloat("Repeat_Volume", 1.0f));
+        SetAudioSourceVolume(PlayerPrefs.GetFloat(PlayerPrefsKey.Repeat_Volume, 1.0f));
     }
 
     private void BaiduStt_STTResultDeleget(string obj)

@@ -92,7 +92,7 @@ public class CognizeShape : MonoBehaviour
        
         Items = null;
         Resources.UnloadUnusedAssets();
-        Items = (UnityEngine.Object[])Resources.LoadAll("Shapes", typeof(GameObject));
+        Items = Resources.LoadAll("Shapes", typeof(GameObject));
         SpawnCar();
 
     }

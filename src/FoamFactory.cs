@@ -39,7 +39,7 @@ public class FoamFactory : MonoBehaviour {
 
         if (isCanProduct)
         {
-            GameObject foam = Instantiate(this.foam[Random.Range(0, this.foam.Length)]) as GameObject;
+            GameObject foam = Instantiate(this.foam[Random.Range(0, this.foam.Length)]);
             foam.transform.localScale = new Vector3(0, 0, 0);
             foam.transform.DOScale(start_scal, 0.3f);
             foam.SetActive(true);

@@ -23,8 +23,7 @@ public class JsonTest : MonoBehaviour {
 		if (jsonStr.Length > 0)
 		{
 			// JsonUtility fills only public serializable fields whose names match the JSON keys.
-			CommanList commanList = JsonUtility.FromJson<CommanList>(jsonStr);
-			return commanList;
+			return JsonUtility.FromJson<CommanList>(jsonStr);
 		}
 		else
 		{

@@ -5,8 +5,7 @@ public class LoadPlayer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        string appName = null;
-        appName = Application.productName;
+        string appName = Application.productName;
 
         // Checks run in order and the first match wins, so a product name holding several keys
         // takes the earliest; Contains is case-sensitive. Unmatched names fall back to

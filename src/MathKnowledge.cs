@@ -558,7 +558,7 @@ public class MathKnowledge : MonoBehaviour
         }
         else
         {
-            itemLeft = (GameObject)Instantiate(obj, ItemPos[Index].position, ItemPos[Index].rotation);
+            itemLeft = Instantiate(obj, ItemPos[Index].position, ItemPos[Index].rotation);
         }
 
         if (IsLeft)

@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class PLayerEffectReaction : PlayerReaction {
-    public PLayerEffectReaction()
-    {
-    }
     protected override void SpecificInit()
     {
         base.SpecificInit();

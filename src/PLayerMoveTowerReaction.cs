@@ -22,7 +22,7 @@ public class PLayerMoveTowerReaction : PlayerReaction {
         if (time_add >= 0.2f)
         {
             time_add = 0;
-            LayerMask mask = (LayerMask)(1 << LayerMask.NameToLayer("AniPlayer"));
+            LayerMask mask = 1 << LayerMask.NameToLayer("AniPlayer");
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, 50, mask.value))

@@ -16,10 +16,8 @@ public class PetChickControl : MonoBehaviour
 		/// </summary>
 		public void GiveBubble ()
 		{
-		int temp = Random.Range(0, 3);
-		if (temp == 2) {
-			int tempIndex = Random.Range (0, 2);
-			if (tempIndex == 0) {
+		if (Random.Range(0, 3) == 2) {
+			if (Random.Range (0, 2) == 0) {
 				Singleton<AudioManager>.Instance.PlaySound (	clip2);
 			} else {
 				Singleton<AudioManager>.Instance.PlaySound (	clip1);
@@ -29,7 +27,7 @@ public class PetChickControl : MonoBehaviour
 			// Sets ani_tag back to 0 after half a second so the peck plays once.
 			Invoke ("changeAni", 0.5f);
 		
-			GameObject newBubbleNumber = Instantiate (numberChick)as GameObject;
+			GameObject newBubbleNumber = Instantiate (numberChick);
 			newBubbleNumber.SetActive (true);
 		}
 
@@ -42,11 +40,11 @@ public class PetChickControl : MonoBehaviour
 
 		public void playPartical ()
 		{
-				GameObject par = Instantiate (prefabPar, transform.position, Quaternion.identity) as GameObject;
+				GameObject par = Instantiate (prefabPar, transform.position, Quaternion.identity);
 				Destroy (par, 1);  
 		// The path starts 1.2 s after the particle, which is destroyed after 1 s; autokill frees
 		// the tween when done.
-		Tweener tw = transform.gameObject.transform.DOPath (path, 0.8f, PathType.CatmullRom, PathMode.Ignore, 8).SetDelay (1.2f).SetAutoKill (true);
+		transform.DOPath (path, 0.8f, PathType.CatmullRom, PathMode.Ignore, 8).SetDelay (1.2f).SetAutoKill (true);
 
 		}
 }

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PlayerAnimationreaction : PlayerReaction {
 
-	public PlayerAnimationreaction()
-    {
-    }
-
     protected override void SpecificInit()
     {
         base.SpecificInit();

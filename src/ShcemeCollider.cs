@@ -31,8 +31,7 @@ public class ShcemeCollider : MonoBehaviour
 			// The incoming direction is the contact point minus the bounce start position;
 			// reflecting it about the contact normal gives the new heading.
 			setPointTemp -= bullManager.BouncePosition;
-			Vector3 normalTemp = setPointTemp;
-			bullManager.PositionOfCollider = Vector2.Reflect (normalTemp, -contact.normal);
+			bullManager.PositionOfCollider = Vector2.Reflect (setPointTemp, -contact.normal);
 			Singleton<AudioManager>.Instance.PlaySound (	bomb);
 				
 		} else {

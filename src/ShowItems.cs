@@ -101,7 +101,7 @@ public class ShowItems : MonoBehaviour
         // Clearing Items first lets the previous folder's assets be unloaded before the new load.
         Items = null;
         Resources.UnloadUnusedAssets();
-        Items = (UnityEngine.Object[])Resources.LoadAll(path, typeof(GameObject));
+        Items = Resources.LoadAll(path, typeof(GameObject));
         SpawnCar();
 
     }

@@ -32,7 +32,7 @@ public class Spawner : MonoBehaviour {
 		GameObject instance = null;
 
 		if (enable) {
-			instance = (GameObject)Instantiate (prefabs [Random.Range (0, prefabs.Length)]);
+			instance = Instantiate (prefabs [Random.Range (0, prefabs.Length)]);
 			// The integer Random.Range(-8, 8) yields -8 to 7, so the x offset runs from -2 to 1.75
 			// in steps of 0.25.
 			instance.transform.localPosition = new Vector3 (transform.localPosition.x + Random.Range (-8, 8) / 4f , transform.localPosition.y, transform.localPosition.z);

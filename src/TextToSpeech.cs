@@ -46,15 +46,15 @@ public class TextToSpeech : MonoBehaviour
         // SpeechLocale). Without one, English is used.
         if (controller)
         {
-            OnLocaleSliderChange((SpeechLocale)PlayerPrefs.GetInt("TTS_Locale", 0));
+            OnLocaleSliderChange((SpeechLocale)PlayerPrefs.GetInt(PlayerPrefsKey.TTS_Locale, 0));
         }
         else
         {
             OnLocaleSliderChange(SpeechLocale.ENGLISH);
         }
         // Pitch and rate default to 1 when nothing has been saved.
-        OnPitchSliderChange(PlayerPrefs.GetFloat("TTS_Pitch", 1f));
-        OnSpeechRateSliderChange(PlayerPrefs.GetFloat("TTS_Rate", 1f));
+        OnPitchSliderChange(PlayerPrefs.GetFloat(PlayerPrefsKey.TTS_Pitch, 1f));
+        OnSpeechRateSliderChange(PlayerPrefs.GetFloat(PlayerPrefsKey.TTS_Rate, 1f));
     }
 
     
@@ -207,8 +207,8 @@ public class TextToSpeech : MonoBehaviour
                 {
                     UpdateLocale(SpeechLocale.US);
                 }
-                UpdatePitch(PlayerPrefs.GetFloat("TTS_Pitch", 1f));
-                UpdateSpeechRate(PlayerPrefs.GetFloat("TTS_Rate", 1f));
+                UpdatePitch(PlayerPrefs.GetFloat(PlayerPrefsKey.TTS_Pitch, 1f));
+                UpdateSpeechRate(PlayerPrefs.GetFloat(PlayerPrefsKey.TTS_Rate, 1f));
             }
         });
     }

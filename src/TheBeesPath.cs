@@ -71,7 +71,7 @@ public class TheBeesPath : MonoBehaviour
 		else
 		{
 			// Each path ends with complete, moving on to the next path.
-			transform.gameObject.transform.DOPath(pathSet,moveTime,PathType.CatmullRom,PathMode.Ignore,8).
+			transform.DOPath(pathSet,moveTime,PathType.CatmullRom,PathMode.Ignore,8).
 						OnStepComplete(()=>{
 						complete();
 				});

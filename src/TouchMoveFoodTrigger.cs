@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class TouchMoveFoodTrigger : TouchMoveTrigger {
 
-	public TouchMoveFoodTrigger()
-	{
-	}
-
 	public override bool TouchIsEndMethed(RaycastHit _hitinfo) {
 
 		// The drag ends here only if the hit collider carries a MouseZoon, since the component

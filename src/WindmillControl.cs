@@ -30,8 +30,7 @@ public class WindmillControl : MonoBehaviour
 			ContactPoint2D contact = col.contacts [0];
 			setPointTemp.Set (contact.point.x, contact.point.y, 0f);
 			setPointTemp -= bullManager.BouncePosition;
-			Vector3 normalTemp = setPointTemp;
-			bullManager.PositionOfCollider = Vector2.Reflect (normalTemp, -contact.normal);
+			bullManager.PositionOfCollider = Vector2.Reflect (setPointTemp, -contact.normal);
 			Singleton<AudioManager>.Instance.PlaySound (bomb);
 		}
 		}

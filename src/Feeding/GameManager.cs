@@ -117,9 +117,8 @@ namespace Feeding
 				if (time <= 0) {
 					SoundPlay (this.gameObject, sndTimeAlarm);
 					dragon.GetComponent<DragonControl> ().GameOver ();
-					GameObject prefab = null;
-					prefab = (GameObject)Instantiate (gameOverTimesUpPrefab);
-					prefab.transform.localPosition = new Vector3 (0.05703874f, 2.372236f, 0f);
+					GameObject timesUp = Instantiate (gameOverTimesUpPrefab);
+					timesUp.transform.localPosition = new Vector3 (0.05703874f, 2.372236f, 0f);
 				}
 			}
 
@@ -139,13 +138,13 @@ namespace Feeding
 
 			// Combo counts consecutive fruit with the same sprite name, and each catch adds the
 			// combo to the score. Three matching fruit in a row give 1+2+3 = 6.
-			if (obj.gameObject.GetComponent<SpriteRenderer> ().sprite.name == formerFruit) {
+			if (obj.GetComponent<SpriteRenderer> ().sprite.name == formerFruit) {
 				combo += 1;
 			} else {
 				combo = 1;		
 			}
 
-			formerFruit = obj.gameObject.GetComponent<SpriteRenderer> ().sprite.name;
+			formerFruit = obj.GetComponent<SpriteRenderer> ().sprite.name;
 
 			string colorHex = Fruit.GetColorHex (obj.GetComponent<SpriteRenderer> ().sprite);
 
@@ -153,8 +152,7 @@ namespace Feeding
 			score += combo;
 			scoreText.text = score.ToString ();
 
-			GameObject g = null;
-			g = (GameObject)Instantiate (scoreUpPrefab);
+			GameObject g = Instantiate (scoreUpPrefab);
 			g.transform.SetParent (canvas.transform);
 
 			// The screen-pixel position is divided by the canvas scale factor to get canvas units
@@ -172,8 +170,7 @@ namespace Feeding
 				PlayerPrefs.SetInt ("highScore", highScore);
 
 				if (!highScoreBeat) {
-					GameObject hsb = null;
-					hsb = (GameObject)Instantiate (highScoreBeatPrefeb);
+					GameObject hsb = Instantiate (highScoreBeatPrefeb);
 					hsb.transform.localPosition = new Vector3 (0.13f, -4.4f, 0f);
 					SoundPlay (hsb);
 					highScoreBeat = true;
@@ -185,8 +182,7 @@ namespace Feeding
 
 			time += 3;
 
-			GameObject g = null;
-			g = (GameObject)Instantiate (timeAddUpPrefab);
+			GameObject g = Instantiate (timeAddUpPrefab);
 			g.transform.SetParent (canvas.transform);
 			g.GetComponent<RectTransform> ().anchoredPosition = Camera.main.WorldToScreenPoint (dragon.transform.localPosition) / canvas.scaleFactor;
 
