@@ -418,14 +418,14 @@ public class AIGLMicController : MonoBehaviour
         SetAudioSourceVolume(PlayerPrefs.GetFloat(PlayerPrefsKey.Repeat_Volume, 1.0f));
     }
 
-    private void BaiduStt_STTResultDeleget(string obj)
+    private void BaiduStt_STTResultDeleget(string result)
     {
-        Debug.Log("2222223" + obj + "32222222");
+        Debug.Log("2222223" + result + "32222222");
         // An empty result gets the same spoken apology as a failed request.
-        if(!obj.Equals(string.Empty))
+        if(!result.Equals(string.Empty))
         {
             Debug.Log("33333333333");
-            playerLCon.handle(obj);
+            playerLCon.handle(result);
         }else
         {
             Debug.Log("44444444444");

@@ -24,7 +24,7 @@ public class ProductFood : MonoBehaviour {
     /// </summary>
     public void ProductFoodNow()
     {
-        GameObject item = Instantiate(foodlist[Random.Range(0, foodlist.Count)]) as GameObject;
+        GameObject item = Instantiate(foodlist[Random.Range(0, foodlist.Count)]);
         item.transform.parent = transform;
         item.transform.localPosition = ItemPos;
         item.GetComponent<ClickFoodTrigger>().playreactioncollection = clickreactioncollection;

@@ -51,7 +51,7 @@ public class Showroom : MonoBehaviour
         // Start.
         playerCars = VehicleList.Instance.playerCars;
        
-        currentCar = Instantiate(playerCars[0], spawnTransform.position, spawnTransform.rotation) as GameObject;
+        currentCar = Instantiate(playerCars[0], spawnTransform.position, spawnTransform.rotation);
         carIndex = 0;
 
 	}
@@ -64,7 +64,7 @@ public class Showroom : MonoBehaviour
         {
             Destroy(currentCar);
         }
-        currentCar = Instantiate(playerCars[carIndex], spawnTransform.position, spawnTransform.rotation) as GameObject;
+        currentCar = Instantiate(playerCars[carIndex], spawnTransform.position, spawnTransform.rotation);
     }
 
     public void positiveCarIndex()
@@ -110,8 +110,8 @@ public class Showroom : MonoBehaviour
             UICognizeInfo.Instance().StopSpeak();
         }
         // Returns to whichever scene name was saved under this key, or to the living room.
-        String temp = PlayerPrefs.GetString("PreviousScene", PlayerPrefsKey.previousSceneName);
-        SceneManager.LoadScene(temp);
+        String previousScene = PlayerPrefs.GetString("PreviousScene", PlayerPrefsKey.previousSceneName);
+        SceneManager.LoadScene(previousScene);
     }
 
 }
