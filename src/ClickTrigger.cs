@@ -25,13 +25,13 @@ public class ClickTrigger : MonoBehaviour {
         Movetouch.callback.AddListener(touchmoveCallBack);
 
         // A drag released off the object sends no click, so the drag's end clears the flag too.
-        EventTrigger.Entry Movetouch2 = new EventTrigger.Entry { eventID = EventTriggerType.EndDrag };
-        Movetouch2.callback.AddListener(data => ismove = false);
+        EventTrigger.Entry MovetouchEnd = new EventTrigger.Entry { eventID = EventTriggerType.EndDrag };
+        MovetouchEnd.callback.AddListener(data => ismove = false);
 
         EventTrigger trigger = gameObject.AddComponent<EventTrigger>();
         trigger.triggers.Add(ClickMouse);
         trigger.triggers.Add(Movetouch);
-        trigger.triggers.Add(Movetouch2);
+        trigger.triggers.Add(MovetouchEnd);
         Is_Start_AfterDelay = false;
         // Taps are ignored until Delay_Time seconds after Start.
         StartCoroutine(WaitToClick());

@@ -9,7 +9,7 @@ public class CognizeShape : MonoBehaviour
     [HideInInspector]
     public UnityEngine.Object[] Items;
 
-    internal int carIndex;
+    internal int itemIndex;
     public Transform[] spawnTransform;
     [HideInInspector]
     public GameObject[] CurrentItems = new GameObject[6];
@@ -38,15 +38,15 @@ public class CognizeShape : MonoBehaviour
         // 0, 1, 2, 3.
         for (int i = 0; i < 6; i++)
         {
-            if (carIndex < Items.Length - 1)
+            if (itemIndex < Items.Length - 1)
             {
-                carIndex++;
+                itemIndex++;
             }
             else
             {
-                carIndex = 0;
+                itemIndex = 0;
             }
-            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+            CurrentItems[i] = Instantiate(Items[itemIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }
     }
 
@@ -68,18 +68,18 @@ public class CognizeShape : MonoBehaviour
 
         // Steps back a page with wraparound: twelve back from the last shown, then one index per
         // slot. From index 5 with 8 shapes it shows 2, 3, 4, 5, 6, 7.
-        carIndex = ((carIndex - 12) % Items.Length + Items.Length) % Items.Length;
+        itemIndex = ((itemIndex - 12) % Items.Length + Items.Length) % Items.Length;
         for (int i = 0; i < 6; i++)
         {
-            if (carIndex < Items.Length - 1)
+            if (itemIndex < Items.Length - 1)
             {
-                carIndex++;
+                itemIndex++;
             }
             else
             {
-                carIndex = 0;
+                itemIndex = 0;
             }
-            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+            CurrentItems[i] = Instantiate(Items[itemIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }
     }
 
@@ -93,12 +93,12 @@ public class CognizeShape : MonoBehaviour
         Items = null;
         Resources.UnloadUnusedAssets();
         Items = Resources.LoadAll("Shapes", typeof(GameObject));
-        SpawnCar();
+        SpawnItems();
 
     }
 
 
-    void SpawnCar()
+    void SpawnItems()
     {
         for (int i = 0; i < CurrentItems.Length; i++)
         {
@@ -108,7 +108,7 @@ public class CognizeShape : MonoBehaviour
             }
         }
 
-        carIndex = 0;
+        itemIndex = 0;
         for (int i = 0; i < 6; i++)
         {
             // Fewer than six shapes fills only the first slots.
@@ -116,8 +116,8 @@ public class CognizeShape : MonoBehaviour
             {
                 break;
             }
-            carIndex = i;
-            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+            itemIndex = i;
+            CurrentItems[i] = Instantiate(Items[itemIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }
 
     }

@@ -10,7 +10,7 @@ public class ShowItems : MonoBehaviour
     [HideInInspector]
     public UnityEngine.Object[] Items;
 
-    internal int carIndex;
+    internal int itemIndex;
     public Transform[] spawnTransform;
     [HideInInspector]
     public GameObject[] CurrentItems = new GameObject[6];
@@ -42,15 +42,15 @@ public class ShowItems : MonoBehaviour
         // shows 6–9, 0, 1. With 3 items it shows 1, 2, 0, 1, 2, 0.
         for (int i = 0; i < 6; i++)
         {
-            if (carIndex < Items.Length - 1)
+            if (itemIndex < Items.Length - 1)
             {
-                carIndex++;
+                itemIndex++;
             }
             else
             {
-                carIndex = 0;
+                itemIndex = 0;
             }
-            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+            CurrentItems[i] = Instantiate(Items[itemIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }
     }
 
@@ -72,18 +72,18 @@ public class ShowItems : MonoBehaviour
 
         // Steps back a page with wraparound: twelve back from the last shown, then one index per
         // slot. From index 5 with 10 items it shows 4–9.
-        carIndex = ((carIndex - 12) % Items.Length + Items.Length) % Items.Length;
+        itemIndex = ((itemIndex - 12) % Items.Length + Items.Length) % Items.Length;
         for (int i = 0; i < 6; i++)
         {
-            if (carIndex < Items.Length - 1)
+            if (itemIndex < Items.Length - 1)
             {
-                carIndex++;
+                itemIndex++;
             }
             else
             {
-                carIndex = 0;
+                itemIndex = 0;
             }
-            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+            CurrentItems[i] = Instantiate(Items[itemIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }
     }
 
@@ -102,12 +102,12 @@ public class ShowItems : MonoBehaviour
         Items = null;
         Resources.UnloadUnusedAssets();
         Items = Resources.LoadAll(path, typeof(GameObject));
-        SpawnCar();
+        SpawnItems();
 
     }
 
 
-    void SpawnCar()
+    void SpawnItems()
     {
         for (int i = 0; i < CurrentItems.Length; i++)
         {
@@ -117,17 +117,17 @@ public class ShowItems : MonoBehaviour
             }
         }
 
-        carIndex = 0;
+        itemIndex = 0;
         for (int i = 0; i < 6; i++)
         {
-            // With fewer than six items only the first slots fill. carIndex ends on the last item
+            // With fewer than six items only the first slots fill. itemIndex ends on the last item
             // shown.
             if (i >= Items.Length)
             {
                 break;
             }
-            carIndex = i;
-            CurrentItems[i] = Instantiate(Items[carIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
+            itemIndex = i;
+            CurrentItems[i] = Instantiate(Items[itemIndex], spawnTransform[i].position, spawnTransform[i].rotation) as GameObject;
         }
 
     }

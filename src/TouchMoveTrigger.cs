@@ -24,19 +24,19 @@ public class TouchMoveTrigger : MonoBehaviour {
         Movetouch.callback.AddListener(touchmoveCallBack);
 
         UnityAction<BaseEventData> touchmoveEndCallBack = new UnityAction<BaseEventData>(TouchEnd);
-        EventTrigger.Entry Movetouch2 = new EventTrigger.Entry { eventID = EventTriggerType.EndDrag };
-        Movetouch2.callback.AddListener(touchmoveEndCallBack);
+        EventTrigger.Entry MovetouchEnd = new EventTrigger.Entry { eventID = EventTriggerType.EndDrag };
+        MovetouchEnd.callback.AddListener(touchmoveEndCallBack);
 
         UnityAction<BaseEventData> touchmoveBeginCallBack = new UnityAction<BaseEventData>(TouchBegin);
-        EventTrigger.Entry Movetouch3 = new EventTrigger.Entry { eventID = EventTriggerType.BeginDrag };
-        Movetouch3.callback.AddListener(touchmoveBeginCallBack);
+        EventTrigger.Entry MovetouchBegin = new EventTrigger.Entry { eventID = EventTriggerType.BeginDrag };
+        MovetouchBegin.callback.AddListener(touchmoveBeginCallBack);
 
 
 
         EventTrigger trigger = gameObject.AddComponent<EventTrigger>();
         trigger.triggers.Add(Movetouch);
-        trigger.triggers.Add(Movetouch2);
-        trigger.triggers.Add(Movetouch3);
+        trigger.triggers.Add(MovetouchEnd);
+        trigger.triggers.Add(MovetouchBegin);
     }
 
     void TouchBegin(BaseEventData _data) {
